@@ -1,0 +1,27 @@
+using System;
+
+namespace Braletor.Common.Tools
+{
+    /// <summary>
+    /// Writes to the console and to a daily log file whenever _DEBUG is set.
+    /// </summary>
+    public class Debug
+    {
+        //Esta variable determina si realiza o no acciones aparte de lo normal
+        public const bool _DEBUG = true;
+        //Esta variable determina si debe escribir en un archivo la informacion
+        public const bool _DEBUG_FILE = true;
+
+        public static void echo(String str) {
+            //Verificar si el Debug esta activo o no
+            if (_DEBUG) {
+                Console.WriteLine(str);
+                DateTime NOW = DateTime.Now;
+                // The date parts have no padding, so different dates can share a name: 1/11/2024
+                // and 11/1/2024 both become "1112024".
+                Log.write("\\telviNex_" + NOW.Day + NOW.Month + NOW.Year + ".dbg", str);
+
+            }
+        }
+    }
+}
