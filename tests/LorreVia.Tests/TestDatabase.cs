@@ -19,7 +19,7 @@ namespace LorreVia.Tests
 
         public static string Fresh()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "lorrevia-tests", "Softphone");
+            string folder = Path.Combine(AppContext.BaseDirectory, "user", "Softphone");
             Directory.CreateDirectory(folder);
             global::LorreVia.Global.UserFilePath = folder;
             string template = Path.Combine(AppContext.BaseDirectory, "Database", "prinelio_conmigo.s3db");
