@@ -1,3 +1,4 @@
+using System.Data.SQLite;
 using Braletor.SQLite.LorreVia;
 using Xunit;
 
@@ -13,6 +14,14 @@ namespace LorreVia.Tests
             Assert.Equal(3.0, VersionControl.getVersion());
             Assert.NotNull(PhoneSerie.getPhoneSerie("4492517123"));
             Assert.NotNull(Configuration.getConfiguration());
+
+            // The columns the 3.0 upgrade adds.
+            Connection db = new Connection();
+            db.open();
+            SQLiteCommand select = new SQLiteCommand(
+                "SELECT isPrinelio, prinelioUser FROM PHONE_TBL; SELECT isPrinelio FROM CALL_LOG_TBL;", db.getConnection());
+            select.ExecuteNonQuery();
+            db.close();
         }
     }
 }

@@ -30,5 +30,19 @@ namespace LorreVia.Tests
                 VersionControl.updateDB(version);
             return folder;
         }
+
+        public const string LineUser = "4492517000";
+
+        /// <summary>
+        /// Saves a first line the way the sign-in does (WebServicesHandler.GetLineConfig): the line's
+        /// number is in series 449-251, so the line's area is 449.
+        /// </summary>
+        public static SIPAccount AddLine()
+        {
+            SIPAccount line = new SIPAccount(LineUser, "secret", "sip.lorrevia.test", "key", LineUser, "Casa");
+            line.active = 1;
+            line.add();
+            return SIPAccount.getActive();
+        }
     }
 }

@@ -397,12 +397,11 @@ namespace Braletor.SQLite.LorreVia
             {
                 list = new List<Call>();
                 SQLiteCommand select = new SQLiteCommand(con.getConnection());
-                // The inner ORDER BY is ascending so that SQLite's bare-column GROUP BY usually
-                // returns the latest row of each group. SQLite does not guarantee this, so the
-                // outer sort by start_date depends on it.
+                // With max(start_date) as the only max() aggregate, SQLite takes the bare columns
+                // from the latest row of each group, which the outer sort by start_date relies on.
                 select.CommandText = @"
                           SELECT *,
-                               count( * ) AS n_calls
+                               count( * ) AS n_calls, max( start_date ) AS last_date
                           FROM  ( 
                             SELECT cl.*,
                                    CASE

@@ -372,7 +372,7 @@ namespace Braletor.SQLite.LorreVia
 
             // Evaluando SERIES
             PhoneSerie resPhone = PhoneSerie.getPhoneSerie(phone);
-            if (null != resPhone)
+            if (null != resPhone && phone.Length >= 10)
             {
                 if (phone.Length > 10)
                 {
@@ -587,9 +587,10 @@ namespace Braletor.SQLite.LorreVia
 
         /// <summary>
         /// Two numbers are equal when they match after each is cut to its last 10 digits and, if
-        /// its series is known, its area code is removed. Example: "525512345678" and "5512345678"
-        /// both become "5512345678" before the area-code step, so they compare equal. Null input
-        /// throws.
+        /// its series is known, a 10-digit number loses its area code; numbers in two different
+        /// known areas are never equal. Example: "525512345678" and "5512345678" both become
+        /// "5512345678" before the area-code step, so they compare equal, and with the active line
+        /// in area 449, "2517123" equals "4492517123". Null input throws.
         /// </summary>
         public static bool compareNumbers(string number1, string number2)
         {            
@@ -604,21 +605,20 @@ namespace Braletor.SQLite.LorreVia
             }
 
             PhoneSerie resPhone1 = PhoneSerie.getPhoneSerie(number1);
-            if (null != resPhone1)
+            if (null != resPhone1 && number1.Length == 10)
             {                
-                // Each number is matched against its own series. A number with a known series and
-                // one without can still compare unequal even though both end in the same local
-                // digits.
+                // Each number is matched against its own series; a local number (under 10
+                // digits) carries no area code to remove.
                 number1 = number1.Substring(resPhone1.nir.ToString().Length);
             }
 
             PhoneSerie resPhone2 = PhoneSerie.getPhoneSerie(number2);
-            if (null != resPhone2)
+            if (null != resPhone2 && number2.Length == 10)
             {
                 number2 = number2.Substring(resPhone2.nir.ToString().Length);                
             }
 
-            if (number1 == number2) { return true; }
+            if (number1 == number2 && (null == resPhone1 || null == resPhone2 || resPhone1.nir == resPhone2.nir)) { return true; }
 
             return false;
         }
