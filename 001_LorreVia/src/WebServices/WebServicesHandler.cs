@@ -20,8 +20,8 @@ namespace LorreVia.WebServices
     public class WebServicesHandler
     {
         /// <summary>
-        /// Selects the SimpleLogIn client over ProductionSimpleLogin. Nothing in this class sets
-        /// it, so the production branch is the one that runs.
+        /// Selects the testing branch, which sends no X-OS-Name/X-App-Version headers. Nothing in
+        /// this class sets it, so the production branch is the one that runs.
         /// </summary>
         private static bool isTesting = false;
         /// <summary>
@@ -189,13 +189,13 @@ namespace LorreVia.WebServices
                             rtrn = false;
                         }
                 } else { 
-                    ProductionSimpleLogin.ActivationClient activationServices = new ProductionSimpleLogin.ActivationClient();
+                    SimpleLogIn.ActivationClient activationServices = new SimpleLogIn.ActivationClient();
                 Dictionary<string, string> headers = new Dictionary<string, string>();
                 headers.Add("X-OS-Name", Library.getOSName());
                 headers.Add("X-App-Version", GlobalProperties.AppVersionString);
                 // These headers are sent only on the production endpoint.
                 activationServices.Endpoint.Behaviors.Add(new HttpHeadersEndpointBehavior(headers));
-                ProductionSimpleLogin.getPinActivationResp res = activationServices.WSGetPinActivation(phoneNumber, GlobalProperties.ProcessorID);
+                SimpleLogIn.getPinActivationResp res = activationServices.WSGetPinActivation(phoneNumber, GlobalProperties.ProcessorID);
                     if (res.status == 1 || res.status == 0 && res.statusDescription.Length > 0)
                         {
                             email = res.mail;
@@ -239,12 +239,12 @@ namespace LorreVia.WebServices
                     rtrn = false;
                 }
             } else {
-                ProductionSimpleLogin.ActivationClient activationServices = new ProductionSimpleLogin.ActivationClient();
+                SimpleLogIn.ActivationClient activationServices = new SimpleLogIn.ActivationClient();
                 Dictionary<string, string> headers = new Dictionary<string, string>();
                 headers.Add("X-OS-Name", Library.getOSName());
                 headers.Add("X-App-Version", GlobalProperties.AppVersionString);
                 activationServices.Endpoint.Behaviors.Add(new HttpHeadersEndpointBehavior(headers));
-                ProductionSimpleLogin.startActivationResp res = activationServices.WSStartActivation(phoneNumber, pin, GlobalProperties.ProcessorID);
+                SimpleLogIn.startActivationResp res = activationServices.WSStartActivation(phoneNumber, pin, GlobalProperties.ProcessorID);
                 if (res.status == 0)
                 {
                     rtrn = true;
@@ -278,12 +278,12 @@ namespace LorreVia.WebServices
                     rtrn = false;
                 }
             } else { 
-                ProductionSimpleLogin.ActivationClient activationServices = new ProductionSimpleLogin.ActivationClient();
+                SimpleLogIn.ActivationClient activationServices = new SimpleLogIn.ActivationClient();
                 Dictionary<string, string> headers = new Dictionary<string, string>();
                 headers.Add("X-OS-Name", Library.getOSName());
                 headers.Add("X-App-Version", GlobalProperties.AppVersionString);
                 activationServices.Endpoint.Behaviors.Add(new HttpHeadersEndpointBehavior(headers));
-                ProductionSimpleLogin.getOSSStatusResp res = activationServices.WSGetOSSStatus(GlobalProperties.newPhoneLine, GlobalProperties.ProcessorID);
+                SimpleLogIn.getOSSStatusResp res = activationServices.WSGetOSSStatus(GlobalProperties.newPhoneLine, GlobalProperties.ProcessorID);
                 if (res.status == 1)
                 {
                     rtrn = true;
@@ -337,12 +337,12 @@ namespace LorreVia.WebServices
                 }
             }
             else {
-                ProductionSimpleLogin.ActivationClient activationServices = new ProductionSimpleLogin.ActivationClient();
+                SimpleLogIn.ActivationClient activationServices = new SimpleLogIn.ActivationClient();
                 Dictionary<string, string> headers = new Dictionary<string, string>();
                 headers.Add("X-OS-Name", Library.getOSName());
                 headers.Add("X-App-Version", GlobalProperties.AppVersionString);
                 activationServices.Endpoint.Behaviors.Add(new HttpHeadersEndpointBehavior(headers));
-                ProductionSimpleLogin.getLineSipDataResp res = activationServices.WSGetLineSipData(GlobalProperties.newPhoneLine, 1, GlobalProperties.ProcessorID);
+                SimpleLogIn.getLineSipDataResp res = activationServices.WSGetLineSipData(GlobalProperties.newPhoneLine, 1, GlobalProperties.ProcessorID);
                 if (res.status == 0)
                 {
                     rtrn = true;
