@@ -33,7 +33,7 @@ namespace LorreVia.WebServices
             string rtrn = "";
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://portal.carrier.example/LoginSimplificado/rest/sipuser");
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["RestBaseAddress"] + "rest/sipuser");
                 request.ContentType = "application/json";
                 request.Method = "POST";
                 using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
@@ -103,7 +103,7 @@ namespace LorreVia.WebServices
                     }
                 }
                 
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://portal.carrier.example/LoginSimplificado/rest/contact");
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["RestBaseAddress"] + "rest/contact");
                 request.ContentType = "application/json";
                 request.Method = "POST";
                 using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
