@@ -769,7 +769,7 @@ namespace LorreVia
         /// Runs a nested dispatcher loop until all queued work above Background priority has run,
         /// then returns.
         /// </summary>
-        private void DoEvents()
+        internal static void DoEvents()
         {
             DispatcherFrame frame = new DispatcherFrame();
             Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new

@@ -449,6 +449,9 @@ namespace LorreVia.GUI
 
         public event AddContactHandler AddContact;
 
+        public delegate void ReturnOptionHandler(LeftBar.Option option);
+        public event ReturnOptionHandler ReturnOption;
+
         /// <summary>
         /// The on-call dialer hides call and save buttons, leaving only the keypad for entering
         /// digits.

@@ -7,8 +7,6 @@ using System.Windows.Threading;
 using LorreVia.GUI.CustomControl;
 using LorreVia.Tools;
 using LorreVia.WebServices;
-using LorreVia.WebServices.Data;
-using LorreVia.Logs;
 
 namespace LorreVia.GUI.Forms
 {

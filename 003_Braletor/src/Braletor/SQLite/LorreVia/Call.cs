@@ -85,6 +85,18 @@ namespace Braletor.SQLite.LorreVia
         /// </summary>
         public Contact contact;
 
+        /// <summary>
+        /// The values of call_dir.
+        /// </summary>
+        public enum Direction { Outgoing = 0, Incoming = 1 }
+
+        /// <summary>
+        /// The values of status: 0 is a call that connected; any other value did not.
+        /// </summary>
+        public enum Status { Success = 0 }
+
+        public enum Category { Null = 0 }
+
         public Call(int dir, string from, string to,
             DateTime date, int duration, int status, bool isPrinelioUser)
         {
