@@ -560,6 +560,56 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
+    /// Writes the history row of a finished call from the engine's call log. The numbers are the
+    /// usernames of the log's addresses, so the account's own user is the from of an outgoing call
+    /// and the to of an incoming one, as the history queries expect. The remote user agent decides
+    /// the Prinelio flag in Call.add.
+    /// </summary>
+    internal static void updateCallLog(_LinphoneCall* call)
+    {
+        _LinphoneCallLog* log = linphone_call_get_call_log(call);
+        DateTime date = DateTimeOffset.FromUnixTimeSeconds(linphone_call_log_get_start_date(log)).LocalDateTime;
+        Braletor.SQLite.LorreVia.Call.add((int)linphone_call_log_get_dir(log),
+            new string(linphone_address_get_username(linphone_call_log_get_from(log))),
+            new string(linphone_address_get_username(linphone_call_log_get_to(log))),
+            date, linphone_call_log_get_duration(log), (int)linphone_call_log_get_status(log),
+            new string(linphone_call_get_remote_user_agent(call)));
+    }
+
+    /// <summary>
+    /// The key of a call in PrinelioCore's call map. The native call pointer is used, which stays
+    /// the same from OutgoingInit or IncomingReceived to End because the wrapper holds a
+    /// reference until then.
+    /// </summary>
+    internal static string getCallId(_LinphoneCall* call)
+    {
+        return ((long)call).ToString("X");
+    }
+
+    /// <summary>
+    /// Frees a buffer made by toNativeString or toAnsiString.
+    /// </summary>
+    internal static void iu(void* buffer)
+    {
+        Marshal.FreeHGlobal((IntPtr)buffer);
+    }
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal delegate void RegistrationStateChangedCb(_LinphoneCore* lc, _LinphoneProxyConfig* cfg, _LinphoneRegistrationState cstate, sbyte* message);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal delegate void CallStateChangedCb(_LinphoneCore* lc, _LinphoneCall* call, _LinphoneCallState cs, sbyte* msg);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal delegate void DisplayStatusCb(_LinphoneCore* lc, sbyte* status);
+
+    /// <summary>
+    /// The engine holds only the function pointers, so the delegates behind them live here for
+    /// as long as the process.
+    /// </summary>
+    internal static readonly RegistrationStateChangedCb registrationStateChanged = onRegistrationStateChanged;
+    internal static readonly CallStateChangedCb callStateChanged = onCallStateChanged;
+    internal static readonly DisplayStatusCb displayStatus = onDisplayStatus;
+
+    /// <summary>
     /// Allocates an unmanaged ANSI copy with StringToHGlobalAnsi. The caller owns the buffer and
     /// must release it with Marshal.FreeHGlobal. A null source gives a null pointer.
     /// </summary>

@@ -249,14 +249,14 @@ namespace ZenveVel
 
             PrinelioCore.getInstance().@lock();
             // Read under the core lock, then used to give each thread a distinct name.
-            string ss = Module1.fu(m_call);
+            string ss = Module1.getCallId(m_call);
             Console.WriteLine("CallID: " + ss);
             PrinelioCore.getInstance().unlock();
 
             m_chrono.Name = "chrono_" + ss;
 
             PrinelioCore.getInstance().@lock();
-            string s = Module1.fu(m_call);
+            string s = Module1.getCallId(m_call);
             Console.WriteLine("CallID: " + s);
             PrinelioCore.getInstance().unlock();
 
@@ -271,6 +271,16 @@ namespace ZenveVel
             string dur = getDuration();
             if (OnDisplayDuration != null)
                 OnDisplayDuration(dur);
+        }
+
+        /// <summary>
+        /// The call's duration as minutes and seconds, hours folded into the minutes as the call
+        /// screen shows it, e.g. 3725 seconds gives "62:05".
+        /// </summary>
+        public string getDuration()
+        {
+            int seconds = Module1.linphone_call_get_duration(m_call);
+            return String.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
         }
 
         internal unsafe void throwDisplayQuality()
@@ -346,7 +356,7 @@ namespace ZenveVel
         internal unsafe string getCallID()
         {
             PrinelioCore.getInstance().@lock();
-            string ss = Module1.fu(m_call);
+            string ss = Module1.getCallId(m_call);
             Console.WriteLine("CallID: " + ss);
             PrinelioCore.getInstance().unlock();
 

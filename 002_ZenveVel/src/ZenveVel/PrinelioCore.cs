@@ -263,6 +263,38 @@ namespace ZenveVel
         }
 
         /// <summary>
+        /// Creates the linphone core with the wrapper's callbacks, then registers the stored lines.
+        /// With call protection on, opening the tunnel registers them; an internet proxy in use is
+        /// set on the tunnel afterwards.
+        /// </summary>
+        /// <returns>void</returns>
+        private unsafe void initLinphoneCore()
+        {
+            _LinphoneCoreVTable vtable = new _LinphoneCoreVTable();
+            vtable.registration_state_changed = Marshal.GetFunctionPointerForDelegate(Module1.registrationStateChanged);
+            vtable.call_state_changed = Marshal.GetFunctionPointerForDelegate(Module1.callStateChanged);
+            vtable.display_status = Marshal.GetFunctionPointerForDelegate(Module1.displayStatus);
+            m_core = Module1.linphone_core_new(&vtable, null, null, null);
+            // Calls are made with video by default, so capture and display are on.
+            Module1.linphone_core_enable_video(m_core, 1, 1);
+
+            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            Configuration configuration = Configuration.getConfiguration();
+            if (configuration != null && configuration.tunnel == 1)
+            {
+                openTunnel(linphoneTunnel);
+            }
+            else
+            {
+                registerAccounts();
+            }
+            if (configuration != null && configuration.iproxy == 1)
+            {
+                openProxy(linphoneTunnel);
+            }
+        }
+
+        /// <summary>
         /// This function controls ring and ringback tones. The ring may be played by the LinphoneCore during incoming calls. The ringback tone is played to the remote user during outgoing calls.
         /// The ring sound should loop until the application calls linphone_core_stop_ringing().
         /// The ringback sound should loop until the remote user picks up.
@@ -274,7 +306,7 @@ namespace ZenveVel
         public unsafe void setRing(String ring)
         {
             m_mutex.WaitOne();
-            sbyte* fring = Module1.fs(ring);
+            sbyte* fring = Module1.toNativeString(ring);
             Module1.linphone_core_set_ring(m_core, fring);
             m_mutex.ReleaseMutex();
         }
@@ -291,7 +323,7 @@ namespace ZenveVel
         public unsafe void setRingback(String ringBack)
         {
             m_mutex.WaitOne();
-            sbyte* fringBack = Module1.fs(ringBack);
+            sbyte* fringBack = Module1.toNativeString(ringBack);
             Module1.linphone_core_set_ringback(m_core, fringBack);
             m_mutex.ReleaseMutex();
         }
@@ -304,8 +336,8 @@ namespace ZenveVel
         public unsafe void invite(string remoteUser)
         {
             m_mutex.WaitOne();
-            sbyte* url = Module1.ft(remoteUser);
-            SalAddress* addr = Module1.fp(Module1.linphone_core_interpret_url(m_core, url), true, true);
+            sbyte* url = Module1.toAnsiString(remoteUser);
+            SalAddress* addr = Module1.smartDial(Module1.linphone_core_interpret_url(m_core, url), true, true);
             // by default a call is taken with video enabled.
             _LinphoneCallParams* linphoneCallParams = Module1.linphone_core_create_default_call_parameters(m_core);
             // Passing 0 turns video off for this call. The params are used by the invite and
@@ -324,8 +356,8 @@ namespace ZenveVel
         public unsafe void inviteWithVideo(string remoteUser)
         {
             m_mutex.WaitOne();
-            sbyte* url = Module1.ft(remoteUser);
-            SalAddress* addr = Module1.fp(Module1.linphone_core_interpret_url(m_core, url), true, true);
+            sbyte* url = Module1.toAnsiString(remoteUser);
+            SalAddress* addr = Module1.smartDial(Module1.linphone_core_interpret_url(m_core, url), true, true);
             // configure the call
             _LinphoneCallParams* linphoneCallParams = Module1.linphone_core_create_default_call_parameters(m_core);
             // Early media sending is set only on video invites. The audio-only invite leaves the
@@ -444,7 +476,7 @@ namespace ZenveVel
         {
             // The name is converted before the mutex is taken, so the lock covers only the native
             // call.
-            sbyte* ccls = Module1.ft(clsid);
+            sbyte* ccls = Module1.toAnsiString(clsid);
             m_mutex.WaitOne();
             Module1.linphone_core_set_video_device(m_core, ccls);
             m_mutex.ReleaseMutex();
@@ -499,6 +531,43 @@ namespace ZenveVel
         }
 
 
+
+        /// <summary>
+        /// Disable the active tunnel.
+        /// </summary>
+        /// <returns></returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool disableTunnel()
+        {
+            m_mutex.WaitOne();
+            bool ret;
+
+            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            ret = closeTunnel(linphoneTunnel);
+
+            m_mutex.ReleaseMutex();
+            return ret;
+        }
+
+        /// <summary>
+        /// Disable the active proxy.
+        /// </summary>
+        /// <returns>void</returns>
+        public unsafe void disableProxy()
+        {
+            m_mutex.WaitOne();
+
+            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            // The HTTP proxy is cleared; a running tunnel reconnects without it.
+            Module1.linphone_tunnel_set_http_proxy(linphoneTunnel, null, 0, null, null);
+            if (Module1.linphone_tunnel_enabled(linphoneTunnel) != 0)
+            {
+                Module1.linphone_tunnel_reconnect(linphoneTunnel);
+            }
+            updateProxy(false);
+
+            m_mutex.ReleaseMutex();
+        }
 
         #endregion
 
@@ -831,7 +900,7 @@ namespace ZenveVel
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        protected unsafe bool closeTunnel(_LinphoneTunnel* linphoneTunnel)
+        private protected unsafe bool closeTunnel(_LinphoneTunnel* linphoneTunnel)
         {
             bool ret;
             // Tunnel servers are cleared first. Then every stored account is unregistered and
@@ -867,8 +936,53 @@ namespace ZenveVel
             return ret;
         }
 
+        /// <summary>
+        /// The mirror of closeTunnel: the tunnel server is the active line's SIP domain on port 443,
+        /// the stored accounts are registered again and the tunnel is enabled. Returns true when the
+        /// tunnel ended up on, and the stored tunnel flag follows it.
+        /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        protected unsafe bool openProxy(_LinphoneTunnel* linphoneTunnel)
+        private protected unsafe bool openTunnel(_LinphoneTunnel* linphoneTunnel)
+        {
+            bool ret;
+            Module1.linphone_tunnel_clean_servers(linphoneTunnel);
+            SIPAccount active = SIPAccount.getActive();
+            if (active != null)
+            {
+                _LinphoneTunnelConfig* config = Module1.linphone_tunnel_config_new();
+                Module1.linphone_tunnel_config_set_host(config, Module1.toNativeString(active.domain));
+                Module1.linphone_tunnel_config_set_port(config, 443);
+                Module1.linphone_tunnel_add_server(linphoneTunnel, config);
+            }
+            registerAccounts();
+
+            Module1.linphone_tunnel_enable(linphoneTunnel, 1);
+            ret = Module1.linphone_tunnel_enabled(linphoneTunnel) != 0;
+            updateTunnel(ret);
+            Module1.linphone_core_refresh_registers(m_core);
+            return ret;
+        }
+
+        /// <summary>
+        /// Registers every stored account anew, as closeTunnel does, each as default when its row
+        /// is the active line.
+        /// </summary>
+        private void registerAccounts()
+        {
+            List<SIPAccount> accounts = SIPAccount.getAccounts();
+            if (accounts != null)
+            {
+                foreach (SIPAccount account in accounts)
+                {
+                    PrinelioSipAccount sipAccount = new PrinelioSipAccount(account.user, account.password, account.domain, account.active != 0);
+                    sipAccount.doUnregister();
+                    sipAccount.doRegister();
+                }
+            }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        private protected unsafe bool openProxy(_LinphoneTunnel* linphoneTunnel)
         {
             InetProxy inetProxy = InetProxy.getProxy();
             bool ret = false;
@@ -877,10 +991,10 @@ namespace ZenveVel
             // non-empty user and password. The host and port are not checked.
             if (inetProxy != null && !String.IsNullOrEmpty(inetProxy.user) && !String.IsNullOrEmpty(inetProxy.password))
             {
-                sbyte* cproxy = Module1.fs(inetProxy.proxy);
+                sbyte* cproxy = Module1.toNativeString(inetProxy.proxy);
                 int port = inetProxy.port;
-                sbyte* cUser = Module1.fs(inetProxy.user);
-                sbyte* cPasswd = Module1.fs(inetProxy.password);
+                sbyte* cUser = Module1.toNativeString(inetProxy.user);
+                sbyte* cPasswd = Module1.toNativeString(inetProxy.password);
                 String adel = "|";
 
                 // Logs host, user and port joined by "|". The password is not included.

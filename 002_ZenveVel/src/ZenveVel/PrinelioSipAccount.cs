@@ -115,6 +115,12 @@ namespace ZenveVel
             }
         }
 
+        public bool IsDefault
+        {
+            get { return m_isDefault; }
+            set { if (!m_isAutoUpdatable) m_isDefault = value; }
+        }
+
         public string Proxy
         {
             get 
@@ -196,9 +202,9 @@ namespace ZenveVel
 
         private unsafe _LinphoneProxyConfig* createProxyConfig()
         {
-            sbyte* password = Module1.fs(m_password);
-            sbyte* identity = Module1.fs(String.Format("sip:{0}@{1}", this.UserName, this.Domain));
-            sbyte* proxy = Module1.fs(String.Format("sip:{0}", this.Domain));
+            sbyte* password = Module1.toNativeString(m_password);
+            sbyte* identity = Module1.toNativeString(String.Format("sip:{0}@{1}", this.UserName, this.Domain));
+            sbyte* proxy = Module1.toNativeString(String.Format("sip:{0}", this.Domain));
             
             _LinphoneProxyConfig* cfg = Module1.linphone_proxy_config_new();
 
@@ -348,9 +354,10 @@ namespace ZenveVel
         public void remove()
         {
             // Removes only the database row found by m_id. The core's proxy config is left
-            // untouched.
+            // untouched. A line rejected at its first registration has no row yet.
             SIPAccount removable = SIPAccount.getAccount(m_id);
-            removable.destroy();
+            if (removable != null)
+                removable.destroy();
         }
 
         /// <summary>

@@ -164,7 +164,7 @@ namespace Braletor.SQLite.LorreVia
         /// <summary>
         /// Builds and saves a call and flags it as a Prinelio user from the agent string. The flag
         /// is set only when the agent has at least one '/' and the part before it equals
-        /// "axtelconmigo" in any case. For example, "PrinelioConmigo/2.1" sets it, but
+        /// "prinelioconmigo" in any case. For example, "PrinelioConmigo/2.1" sets it, but
         /// "PrinelioConmigo" alone does not. A null agent throws before anything is written.
         /// </summary>
         public static Call add(int dir, string from, string to,
@@ -173,7 +173,7 @@ namespace Braletor.SQLite.LorreVia
             string[] varAgent = agent.Split('/');
             bool isPrinelio = false;
 
-            if (varAgent.Length > 1 && varAgent[0].ToLower() == "axtelconmigo")
+            if (varAgent.Length > 1 && varAgent[0].ToLower() == "prinelioconmigo")
             {
                 isPrinelio = true;
             }
