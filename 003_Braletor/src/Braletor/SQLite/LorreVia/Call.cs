@@ -85,6 +85,18 @@ namespace Braletor.SQLite.LorreVia
         /// </summary>
         public Contact contact;
 
+        /// <summary>
+        /// The values of call_dir.
+        /// </summary>
+        public enum Direction { Outgoing = 0, Incoming = 1 }
+
+        /// <summary>
+        /// The values of status: 0 is a call that connected; any other value did not.
+        /// </summary>
+        public enum Status { Success = 0 }
+
+        public enum Category { Null = 0 }
+
         public Call(int dir, string from, string to,
             DateTime date, int duration, int status, bool isPrinelioUser)
         {
@@ -164,7 +176,7 @@ namespace Braletor.SQLite.LorreVia
         /// <summary>
         /// Builds and saves a call and flags it as a Prinelio user from the agent string. The flag
         /// is set only when the agent has at least one '/' and the part before it equals
-        /// "axtelconmigo" in any case. For example, "PrinelioConmigo/2.1" sets it, but
+        /// "prinelioconmigo" in any case. For example, "PrinelioConmigo/2.1" sets it, but
         /// "PrinelioConmigo" alone does not. A null agent throws before anything is written.
         /// </summary>
         public static Call add(int dir, string from, string to,
@@ -173,7 +185,7 @@ namespace Braletor.SQLite.LorreVia
             string[] varAgent = agent.Split('/');
             bool isPrinelio = false;
 
-            if (varAgent.Length > 1 && varAgent[0].ToLower() == "axtelconmigo")
+            if (varAgent.Length > 1 && varAgent[0].ToLower() == "prinelioconmigo")
             {
                 isPrinelio = true;
             }
