@@ -200,7 +200,7 @@ namespace LorreVia.GUI
         }
 
         /// <summary>
-        /// Not wired in this markup, so only mainGrid_MouseLeave clears StaysOpen here.
+        /// Entering the list clears StaysOpen, so a click outside it closes the pop-up.
         /// </summary>
         private void callIPPhones_MouseEnter(object sender, MouseEventArgs e)
         {
