@@ -276,7 +276,7 @@ namespace LorreVia.GUI
         private void ResizeVideoPanel(bool expand)
         {
             // The flag makes repeated calls with the same value do nothing, so ShowVideo fires
-            // only when the panel actually widens.
+            // only when the panel actually widens or narrows.
             if (videoPanelExtended != expand)
             {
                 videoPanelExtended = expand;
@@ -285,14 +285,13 @@ namespace LorreVia.GUI
                     mainGrid.Width = 520;
                     Library.switchImage(bottomBar, "oncall_base_bg_large.png");
                     VideoHost.Visibility = System.Windows.Visibility.Visible;
-                    // ShowVideo is raised only on widening. Narrowing does not raise it.
-                    ShowVideo(expand);
                 }
                 else
                 {
                     mainGrid.Width = 288;
                     Library.switchImage(bottomBar, "oncall_base_bg.png");
                 }
+                ShowVideo(expand);
             }
         }
 
@@ -454,7 +453,7 @@ namespace LorreVia.GUI
                 string agent = currentCall.getRemoteAgent();
                 // The agent is lower-cased so the match ignores case.
                 agent = agent.ToLower();
-                if (agent.Contains("axtelconmigo") || agent.Contains("linphone"))
+                if (agent.Contains("prinelioconmigo") || agent.Contains("linphone"))
                 {
                     imgKeyPad.Visibility = System.Windows.Visibility.Collapsed;
                     imgVideoCall.Visibility = System.Windows.Visibility.Visible;

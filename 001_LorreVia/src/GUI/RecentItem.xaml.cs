@@ -177,9 +177,9 @@ namespace LorreVia.GUI
             
             txtType.Text = dataFav.phone.phone;
 
-            // Builds a placeholder incoming call from the favourite's number, so code that reads
-            // the call field also works for favourites.
-            call = new Call(0, "", txtType.Text, DateTime.Now, (int)Call.Category.Null, (int)Call.Direction.Incoming, dataFav.isPrinelio);
+            // Builds a placeholder outgoing call to the favourite's number, so code that reads
+            // the call field (FavoriteList dials to, or the Prinelio user) also works for favourites.
+            call = new Call((int)Call.Direction.Outgoing, "", txtType.Text, DateTime.Now, 0, (int)Call.Status.Success, dataFav.isPrinelio);
 
         }
     }

@@ -96,7 +96,7 @@ namespace LorreVia.GUI.Forms
                 }
 
                 // The agent string was lower-cased above, so this match ignores case.
-                if (ua.Contains("axtelconmigo") || ua.Contains("linphone"))
+                if (ua.Contains("prinelioconmigo") || ua.Contains("linphone"))
                 {
                     _call.setIsPrinelioUser(true);
                 }
