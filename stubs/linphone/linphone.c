@@ -469,13 +469,17 @@ void linphone_proxy_config_edit(LinphoneProxyConfig *cfg) {
 	/* changes apply at done */
 }
 
-/* Applies the changes: a config the core holds registers, or unregisters once registered. */
+/* Applies the changes: a config the core holds registers, or unregisters once registered. An
+ * unregistered config no longer counts as registered at once; its Cleared report comes on the next
+ * iterate. */
 int linphone_proxy_config_done(LinphoneProxyConfig *cfg) {
 	if (!cfg->lc) return 0;
 	if (cfg->reg_enabled)
 		queue(cfg->lc, cfg, NULL, RegistrationProgress, "Registration in progress");
-	else if (cfg->state == RegistrationOk)
+	else if (cfg->state == RegistrationOk) {
+		cfg->state = RegistrationCleared;
 		queue(cfg->lc, cfg, NULL, RegistrationCleared, "Unregistration done");
+	}
 	return 0;
 }
 

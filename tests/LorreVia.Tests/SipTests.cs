@@ -201,6 +201,45 @@ namespace LorreVia.Tests
         }
 
         [Fact]
+        public void SwitchedDefaultLineStaysAfterTheLinesAreChecked()
+        {
+            PrinelioSipAccount home = Line(SipCore.Home), office = Line(SipCore.Office);
+            office.setDefaultProxy();
+            // LogStatus.SetLogStatus: the stored line whose account IsDefault is made the default.
+            foreach (SIPAccount stored in SIPAccount.getAccounts())
+            {
+                PrinelioSipAccount line = Line(stored.user);
+                if (line.IsDefault)
+                    line.setDefaultProxy();
+            }
+            Assert.True(office.IsDefault);
+            Assert.False(home.IsDefault);
+            Assert.Equal(SipCore.Office, SIPAccount.getActive().user);
+            home.setDefaultProxy();
+        }
+
+        [Fact]
+        public void RestartedLinesRegisterAgain()
+        {
+            List<PrinelioSipAccount> lines = core.getAccounts().Cast<PrinelioSipAccount>().ToList();
+            List<object> ok = new List<object>();
+            RegisterState.SipRegisterEventHandler heard = (source, message) =>
+            {
+                if (((PrinelioSipAccount)source).State == 2) lock (ok) ok.Add(source);
+            };
+            core.OnSipRegister += heard;
+            // MainWindow.mnRestart_Click.
+            foreach (PrinelioSipAccount line in lines)
+            {
+                line.doUnregister();
+                line.doRegister();
+            }
+            SipCore.WaitFor(() => { lock (ok) return lines.All(ok.Contains); });
+            core.OnSipRegister -= heard;
+            Assert.All(lines, line => Assert.Equal(2, line.State));
+        }
+
+        [Fact]
         public void DialANumber()
         {
             CallState.OutgoingInitEventHandler outgoing = Follow;

@@ -293,10 +293,13 @@ namespace ZenveVel
         /// </summary>
         public unsafe void setDefaultProxy()
         {
-            // The core change and the database flag are made under one lock. The change event is
-            // raised only after the lock is released.
+            // The core change, the accounts' flags and the database flag are made under one lock.
+            // The change event is raised only after the lock is released.
             m_prinelioCore.@lock();
             Module1.linphone_core_set_default_proxy(m_prinelioCore.getLinphoneCore(), m_cfg);
+            foreach (PrinelioSipAccount other in m_prinelioCore.getAccounts())
+                other.m_isDefault = false;
+            m_isDefault = true;
 
             SIPAccount account = SIPAccount.getAccount(UserName, Domain);
             account.active = 1;
