@@ -58,6 +58,10 @@ namespace LorreVia.Tests
             Assert.Equal("José Pérez", Contact.getContacts("jose pe").Single().fullname);
             Assert.Equal("Ana Lopez", Contact.getContacts("LÓP").Single().fullname);
             Assert.Equal(2, Contact.getContacts("").Count);
+
+            // A name that begins with an accented capital.
+            Contact.add("Óscar\r\nÁlvarez", "", null);
+            Assert.Equal("Óscar Álvarez", Contact.getContacts("oscar alv").Single().fullname);
         }
 
         [Fact]

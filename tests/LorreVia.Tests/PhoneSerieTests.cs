@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Braletor.SQLite.LorreVia;
 using Xunit;
 
@@ -38,6 +40,19 @@ namespace LorreVia.Tests
             Assert.Equal(new[] { 495, 111, 0, 9999, 0 }, Parts(PhoneSerie.getPhoneSerie("4951117123")));
             Assert.Equal(new[] { 55, 1, 0, 9999, 0 }, Parts(PhoneSerie.getPhoneSerie("5500011234")));
             Assert.Null(PhoneSerie.getPhoneSerie("44999971AB"));
+        }
+
+        [Fact]
+        public void EveryLineOfASeriesFileIsLoaded()
+        {
+            TestDatabase.Fresh();
+            string file = Path.Combine(AppContext.BaseDirectory, "series.csv");
+            File.WriteAllLines(file, new[] { "449,251,0,9999,1", "664,123,5000,5999,1" });
+
+            PhoneSerie.update(file);
+
+            Assert.Equal(new[] { 449, 251, 0, 9999, 1 }, Parts(PhoneSerie.getPhoneSerie("4492517123")));
+            Assert.Equal(new[] { 664, 123, 5000, 5999, 1 }, Parts(PhoneSerie.getPhoneSerie("6641235123")));
         }
     }
 }

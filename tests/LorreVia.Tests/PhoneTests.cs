@@ -31,6 +31,16 @@ namespace LorreVia.Tests
         }
 
         [Fact]
+        public void ShortNumberEndingLikeAStoredNumberIsStoredToo()
+        {
+            TestDatabase.Fresh();
+            Phone.add("4492517123");
+            Phone.add("17123");
+
+            Assert.Equal(new[] { "17123", "4492517123" }, Phone.getPhones(0).Select(p => p.phone).OrderBy(p => p));
+        }
+
+        [Fact]
         public void CompareNumbersAcrossAreaCodes()
         {
             TestDatabase.Fresh();

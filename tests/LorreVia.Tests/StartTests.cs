@@ -1,4 +1,6 @@
+using System;
 using System.Data.SQLite;
+using System.IO;
 using Braletor.SQLite.LorreVia;
 using Xunit;
 
@@ -22,6 +24,24 @@ namespace LorreVia.Tests
                 "SELECT isPrinelio, prinelioUser FROM PHONE_TBL; SELECT isPrinelio FROM CALL_LOG_TBL;", db.getConnection());
             select.ExecuteNonQuery();
             db.close();
+        }
+
+        [Fact]
+        public void FirstLogMessageOnANewMachineMakesItsFolder()
+        {
+            string folder = Path.Combine(AppContext.BaseDirectory, "new-user", Guid.NewGuid().ToString("N"), "Softphone");
+            string saved = global::LorreVia.Global.UserFilePath;
+            global::LorreVia.Global.UserFilePath = folder;
+            try
+            {
+                Braletor.Common.Tools.Debug.echo("first message");
+            }
+            finally
+            {
+                global::LorreVia.Global.UserFilePath = saved;
+            }
+
+            Assert.Single(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
         }
     }
 }

@@ -17,9 +17,9 @@ namespace Braletor.Common.Tools
             if (_DEBUG) {
                 Console.WriteLine(str);
                 DateTime NOW = DateTime.Now;
-                // The date parts have no padding, so different dates can share a name: 1/11/2024
-                // and 11/1/2024 both become "1112024".
-                Log.write("\\telviNex_" + NOW.Day + NOW.Month + NOW.Year + ".dbg", str);
+                // Day and month take two digits each, so each date has its own file: 1/11/2024
+                // becomes "01112024" and 11/1/2024 "11012024".
+                Log.write("\\telviNex_" + NOW.Day.ToString("00") + NOW.Month.ToString("00") + NOW.Year + ".dbg", str);
 
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 
 namespace Braletor.Common.Tools
@@ -26,13 +27,15 @@ namespace Braletor.Common.Tools
             } 
         }
 
+        // One writer at a time: the message goes through the shared field and the file is opened
+        // for appending by each call.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void write(string file,string e) {
             error =e;
             //create file
             if (LorreVia.Global.UserFilePath == null)
             {
                 string appData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                // The folder is not created here, so AppendText throws if it does not exist.
                 string prinelioPath = System.IO.Path.Combine(appData, "PRINELIO", "Softphone");
 
                 LorreVia.Global.UserFilePath = prinelioPath;
@@ -40,8 +43,10 @@ namespace Braletor.Common.Tools
 
             DateTime NOW = DateTime.Now;
             // The file name starts with a backslash; Path.Combine keeps it as a relative segment,
-            // giving "<folder>\Log\telviNex_....dbg".
-            using (System.IO.StreamWriter w = File.AppendText(Path.Combine(LorreVia.Global.UserFilePath ,"Log"+file)))
+            // giving "<folder>\Log\telviNex_....dbg". Its folder is made first when it is missing.
+            string logFile = Path.Combine(LorreVia.Global.UserFilePath ,"Log"+file);
+            Directory.CreateDirectory(Path.GetDirectoryName(logFile));
+            using (System.IO.StreamWriter w = File.AppendText(logFile))
             { 
                 // Time parts have no zero padding, e.g. 9:5:3.
                 w.WriteLine(NOW.Hour + ":" + NOW.Minute + ":" + NOW.Second + " | " + error);

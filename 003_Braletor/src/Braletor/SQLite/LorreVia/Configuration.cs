@@ -107,6 +107,7 @@ namespace Braletor.SQLite.LorreVia {
 			
 			}catch(SQLiteException e){
 				Debug.echo(e.ToString());
+				error = e;
 			}
 			this.close();
 			
@@ -256,6 +257,7 @@ namespace Braletor.SQLite.LorreVia {
 			
 			}catch(SQLiteException e){
 				Debug.echo(e.ToString());
+				error = e;
 			}
 			this.close();
 			

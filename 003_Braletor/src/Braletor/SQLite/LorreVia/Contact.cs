@@ -471,6 +471,7 @@ namespace Braletor.SQLite.LorreVia
             pattern = pattern.Replace(" ", "\r\n");
             // The pattern is lowercased and has its accents removed in the same way the SQL
             // expression does to name, so both sides are compared in the same normalized form.
+            // SQLite's LOWER folds only ASCII, so the SQL also replaces the accented capitals.
             pattern = pattern.Replace("á", "a").Replace("é", "e").Replace("í", "i").Replace("ó", "o").Replace("ú", "u").Replace("ñ", "n");
             connection.open();
             try
@@ -487,7 +488,7 @@ namespace Braletor.SQLite.LorreVia
                                  LEFT JOIN Phone_Tbl pt on
                                      pt.contact_id = ct.contact_id
                                 WHERE 
-                                REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(LOWER(name),'á','a'), 'é','e'),'í','i'),'ó','o'),'ú','u'),'ñ','n') LIKE '%' || @pattern || '%' " + @"
+                                REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(LOWER(name),'á','a'), 'é','e'),'í','i'),'ó','o'),'ú','u'),'ñ','n'),'Á','a'),'É','e'),'Í','i'),'Ó','o'),'Ú','u'),'Ñ','n') LIKE '%' || @pattern || '%' " + @"
                                     Group by
                                     ct.contact_id";
                 SQLiteParameter parametro = new SQLiteParameter("@pattern", System.Data.DbType.String);

@@ -78,6 +78,7 @@ namespace Braletor.SQLite.LorreVia
             catch (SQLiteException ex)
             {
                 Debug.echo(ex.ToString());
+                error = ex;
             }
             close();
         }
@@ -130,9 +131,12 @@ namespace Braletor.SQLite.LorreVia
         //Actualiza el registro, como solo existen unoo usamos el query sin where
         public void update()
         {
-            // getProxy returns null on a database error, which would make the comparisons below
-            // throw.
+            // getProxy returns null on a database error; then there is nothing to compare and
+            // nothing is written.
             InetProxy inetProxyT = getProxy();
+            if (inetProxyT == null) {
+                return;
+            }
             bool diferentProxy = false;
             bool diferentUser = false;
             bool diferentPassword = false;
@@ -218,6 +222,7 @@ namespace Braletor.SQLite.LorreVia
             }
             catch (SQLiteException ex) {
                 Debug.echo(ex.ToString());
+                error = ex;
             }
             conn.close();
         }

@@ -34,10 +34,11 @@ namespace Braletor.SQLite.LorreVia
 
         public void add()
         {
-            // Duplicate check uses the same suffix search as getPhones, so a number whose trailing
-            // digits match an existing row is not inserted and gets no id or type.
+            // Duplicate check: of the rows the suffix search of getPhones finds, only one that
+            // compareNumbers holds for the same number keeps this one from being inserted; then it
+            // gets no id or type.
             List<Phone> existing = getPhones(this.phone);
-            if (null != existing && existing.Count > 0)
+            if (null != existing && existing.Any(p => compareNumbers(p.phone, this.phone)))
             {
                 Debug.echo("Phone-add: El telefono ya existe en la base de datos|" + this.phone);
                 return;
@@ -141,6 +142,7 @@ namespace Braletor.SQLite.LorreVia
             catch (SQLiteException e)
             {
                 Debug.echo(e.ToString());
+                error = e;
             }
             close();
         }
@@ -158,8 +160,8 @@ namespace Braletor.SQLite.LorreVia
                 SQLiteCommand command = new SQLiteCommand(db.getConnection());
                 command.CommandText = @"UPDATE PHONE_TBL
                                            SET contact_id = 0
-                                         WHERE phone_nbr IN ( 
-                                                   SELECT p.phone_nbr
+                                         WHERE rowid IN ( 
+                                                   SELECT p.rowid
                                                      FROM PHONE_TBL p
                                                           LEFT JOIN CONTACT_TBL c
                                                                  ON p.contact_id = c.contact_id

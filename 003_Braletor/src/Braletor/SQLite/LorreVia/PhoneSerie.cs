@@ -182,7 +182,7 @@ namespace Braletor.SQLite.LorreVia
 
         /// <summary>
         /// Empties SERIES_TBL before reading the file, so an unreadable or malformed file leaves
-        /// the table empty.
+        /// the table empty or holding only the lines before the bad one.
         /// </summary>
         public static void update(string file)
         {
@@ -198,13 +198,15 @@ namespace Braletor.SQLite.LorreVia
 
                 //Leer archivo y guardarlo
                 TextReader textReader = new StreamReader(file);
-                //Leer la primera linea
-                String info = textReader.ReadLine();
-                // Each line is expected to hold nir,serie,begin,final,type in that order; fewer
-                // than five fields throws IndexOutOfRangeException.
-                String[] lista = info.Split(',');
-                // Only the first line of the file is inserted.
-                add(conn.getConnection(), lista[0], lista[1], lista[2], lista[3], lista[4]);
+                //Leer cada linea
+                String info;
+                while ((info = textReader.ReadLine()) != null)
+                {
+                    // Each line is expected to hold nir,serie,begin,final,type in that order; fewer
+                    // than five fields throws IndexOutOfRangeException.
+                    String[] lista = info.Split(',');
+                    add(conn.getConnection(), lista[0], lista[1], lista[2], lista[3], lista[4]);
+                }
 
                 textReader.Close();
             }

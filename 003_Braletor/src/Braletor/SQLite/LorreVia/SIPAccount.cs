@@ -124,7 +124,7 @@ namespace Braletor.SQLite.LorreVia
                 agregarCuenta.Parameters.Add(param_status);                 
                 agregarCuenta.Parameters.Add(param_canReceive);
                 agregarCuenta.ExecuteNonQuery();
-                
+                agregarCuenta.Dispose();
             }
             catch (SQLiteException ex)
             {
@@ -611,7 +611,7 @@ namespace Braletor.SQLite.LorreVia
 
         /// <summary>
         /// Makes the first account returned by getAccounts the default line, but only when none is
-        /// currently marked. If getAccounts fails, it returns null and the foreach throws.
+        /// currently marked. If getAccounts fails, it returns null and no line is marked.
         /// </summary>
         public static void restore()
         {
@@ -619,6 +619,7 @@ namespace Braletor.SQLite.LorreVia
             if (actualAccount == null)
             {
                  List<SIPAccount> listaCuentas = getAccounts();
+                 if (listaCuentas == null) return;
                  foreach (SIPAccount cuentaItem in listaCuentas)
                  {
                      cuentaItem.setActive();

@@ -9,6 +9,8 @@ namespace Braletor.SQLite.LorreVia
     public class VersionControl
     {
         private double ActualVersion = 3.0F; 
+        // Set by a failed upgrade step, so updateDB records only the version it reached.
+        private static bool updateFailed;
 
         // Lee la base de datos CFG_APP_TBL para saber el valor de la version en la db
         // este valor no lo trae en el select * 
@@ -44,17 +46,20 @@ namespace Braletor.SQLite.LorreVia
         // Funciones encargadas de la actualizacion
         public static void updateDB(double fromVersion) {
             double updatedVersion = fromVersion;
+            updateFailed = false;
             //Primera actualizacion
             if (updatedVersion < 2.2)
             {
                 updateTo2_2();
+                // Nothing is recorded, so the next start runs this step again.
+                if (updateFailed) return;
                 updatedVersion = 2.2;
             }
 
             // Actualizacion a la version 3
             if (updatedVersion < 3.0F) {
                 updateTo3();
-                updatedVersion = 3.0F;
+                if (!updateFailed) updatedVersion = 3.0F;
             }
             //Actualizar la DB a la version nueva
             setVersion(updatedVersion);
@@ -154,6 +159,7 @@ namespace Braletor.SQLite.LorreVia
             catch (SQLiteException ex)
             {
                 Debug.echo(ex.ToString());
+                updateFailed = true;
             }
             conn.close();
         }
@@ -194,6 +200,7 @@ namespace Braletor.SQLite.LorreVia
             }
             catch (SQLiteException ex) {
                 Debug.echo(ex.ToString());
+                updateFailed = true;
             }
             conn.close();
         }
@@ -214,6 +221,7 @@ namespace Braletor.SQLite.LorreVia
             catch (SQLiteException ex)
             {
                 Debug.echo(ex.ToString());
+                updateFailed = true;
             }
             conn.close();
         }
