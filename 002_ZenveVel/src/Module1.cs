@@ -241,9 +241,9 @@ internal unsafe partial class Module1
                 linphone_call_ref(call);
                 SalAddress* remoteAddress = linphone_call_get_remote_address(call);
                 Console.WriteLine("Calling from " + new string(linphone_call_get_remote_address_as_string(call)));
-                // The returned clone is discarded. The call below is given the original call
-                // pointer, so the rewritten display name never reaches the wrapper.
-                smartDial(remoteAddress, true, false);
+                // The returned clone is destroyed unused. The call below is given the original
+                // call pointer, so the rewritten display name never reaches the wrapper.
+                linphone_address_destroy(smartDial(remoteAddress, true, false));
                 prinelioCall = new PrinelioCall(call);
                 // The call is registered before throwIncomingReceived, so handlers that look it up
                 // by id through core.getCall already find it.
@@ -337,11 +337,12 @@ internal unsafe partial class Module1
                     prinelioCall = (PrinelioCall)core.getCall(getCallId(call));
                     if (prinelioCall != null)
                     {
-                        // The history is updated only when the wrapper is still registered. Unlike
-                        // End, the call is not removed from the core here.
+                        // The history is updated only when the wrapper is still registered.
                         updateCallLog(call);
                         prinelioCall.throwCallError(new string(msg));
                     }
+                    // Error ends the call as End does, and a later call may reuse its id.
+                    core.removeCall(getCallId(call));
                 }
                 // Releases the reference taken at IncomingReceived or OutgoingInit, even when core
                 // or wrapper lookup failed.
@@ -547,13 +548,16 @@ internal unsafe partial class Module1
             }
             if (updateUsername)
             {
-                // The ANSI buffer from toAnsiString is allocated with StringToHGlobalAnsi and is
-                // not freed here.
-                linphone_address_set_username(result, toAnsiString(username));
+                // The address keeps its own copy, so the ANSI buffer is freed after the call.
+                sbyte* user = toAnsiString(username);
+                linphone_address_set_username(result, user);
+                iu(user);
             }
             if (updateDisplay)
             {
-                linphone_address_set_display_name(result, toAnsiString(display));
+                sbyte* name = toAnsiString(display);
+                linphone_address_set_display_name(result, name);
+                iu(name);
             }
         }
         return result;

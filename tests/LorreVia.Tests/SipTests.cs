@@ -201,6 +201,36 @@ namespace LorreVia.Tests
         }
 
         [Fact]
+        public void NewLineMadeDefaultBeforeItIsStored()
+        {
+            // No row until the line's first Ok: the default goes into the row it then gets.
+            PrinelioSipAccount line = new PrinelioSipAccount("4492757003", "clave", SipCore.Domain, false);
+            line.SipPhoneNumber = "4492757003";
+            line.setDefaultProxy();
+            Assert.True(line.IsDefault);
+            line.doRegister();
+            SipCore.WaitFor(() => line.State == 2);
+            Assert.Equal("4492757003", SIPAccount.getActive().user);
+            Line(SipCore.Home).setDefaultProxy();
+        }
+
+        [Fact]
+        public void EditedPasswordAndKeyAreStored()
+        {
+            // A stored line as the program builds it (PrinelioCore.registerAccounts).
+            PrinelioSipAccount line = new PrinelioSipAccount(SipCore.Office, "secreto", "oficina." + SipCore.Domain, false);
+            line.edit();
+            line.Password = "nueva";
+            line.PrinelioKey = "llave";
+            line.done();
+            Assert.Equal("nueva", line.Password);
+            Assert.Equal("llave", line.PrinelioKey);
+            SIPAccount row = SIPAccount.getAccount(SipCore.Office, "oficina." + SipCore.Domain);
+            Assert.Equal("nueva", row.password);
+            Assert.Equal("llave", row.key);
+        }
+
+        [Fact]
         public void SwitchedDefaultLineStaysAfterTheLinesAreChecked()
         {
             PrinelioSipAccount home = Line(SipCore.Home), office = Line(SipCore.Office);
@@ -300,6 +330,28 @@ namespace LorreVia.Tests
             Assert.DoesNotContain("connected", events);
             // Declined, never connected.
             Assert.Equal(0, AssertHistory(1, "5563611235", SipCore.Home, 3, false).duration);
+        }
+
+        [Fact]
+        public void RejectARingingCallWhileOnAnother()
+        {
+            CallState.OutgoingInitEventHandler outgoing = Follow;
+            core.OnOutgoingCall += outgoing;
+            core.invite("5563201234");
+            core.OnOutgoingCall -= outgoing;
+            SipCore.WaitFor(() => Seen("streams"));
+            PrinelioCall onCall = call;
+            call = null;
+
+            Ring("sip:5563611236@" + SipCore.Domain, 0, "OtherPhone/1.0");
+            Assert.Equal("5563611236", call.getRemoteAddress());
+            call.reject();
+            SipCore.WaitFor(() => Seen("ended"));
+            // The ringing call is the one declined; the call in progress goes on.
+            AssertHistory(1, "5563611236", SipCore.Home, 3, false);
+            // Its row too is written before the next test's fresh database.
+            onCall.terminate();
+            SipCore.WaitFor(() => Call.getCalls()?.Count == 2);
         }
 
         [Fact]

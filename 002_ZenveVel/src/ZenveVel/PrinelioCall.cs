@@ -51,8 +51,7 @@ namespace ZenveVel
                 throw new NotSupportedException();
 
             PrinelioCore.getInstance().@lock();
-            // Null makes the core end its current call, not specifically m_call.
-            Module1.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), null);
+            Module1.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
             PrinelioCore.getInstance().unlock();
         }
 
@@ -65,9 +64,7 @@ namespace ZenveVel
 
         public string getRemoteAddress()
         {
-            // Reads the remote user from the core's current call, not from m_call.
-            return new string(Module1.linphone_address_get_username(Module1.linphone_call_get_remote_address(
-                Module1.linphone_core_get_current_call(PrinelioCore.getInstance().getLinphoneCore()))));
+            return new string(Module1.linphone_address_get_username(Module1.linphone_call_get_remote_address(m_call)));
         }
 
         public string getRemoteAgent()

@@ -242,6 +242,9 @@ namespace ZenveVel
             IntPtr lpVer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(ver);
             IntPtr lpName = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(name);
             Module1.linphone_core_set_user_agent(m_core, (sbyte*)lpName.ToPointer(), (sbyte*)lpVer.ToPointer());
+            // The core keeps its own copy of both.
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(lpVer);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(lpName);
         }
 
         /// <summary>

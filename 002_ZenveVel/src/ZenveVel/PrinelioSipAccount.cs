@@ -272,6 +272,8 @@ namespace ZenveVel
             if (stored != null && stored.id != 0)
             {
                 stored.active = m_isDefault ? 1 : 0;
+                stored.password = m_password;
+                stored.key = m_prinelioKey;
                 stored.pbx = m_pbxCode;
                 stored.proxy = m_proxy;
                 stored.area = m_areaCode;
@@ -301,9 +303,13 @@ namespace ZenveVel
                 other.m_isDefault = false;
             m_isDefault = true;
 
+            // A line with no row yet is stored as default at its first successful registration.
             SIPAccount account = SIPAccount.getAccount(UserName, Domain);
-            account.active = 1;
-            account.update();
+            if (account != null)
+            {
+                account.active = 1;
+                account.update();
+            }
             m_prinelioCore.unlock();
 
             m_prinelioCore.throwDefaultProxyChanged();

@@ -186,9 +186,9 @@ namespace Braletor.SQLite.LorreVia
         /// </summary>
         public void update()
         {
-            // Only the columns whose values differ from the stored row are written. user,
-            // password, domain and key are never compared, so update() cannot change them. If no
-            // row has this id, accountSIP is null and the first comparison throws.
+            // Only the columns whose values differ from the stored row are written. user and
+            // domain are never compared, so update() cannot change them. If no row has this id,
+            // accountSIP is null and the first comparison throws.
             SIPAccount accountSIP = getAccount(this.id);
             bool editActive = false;
             bool editPbx = false;
@@ -198,6 +198,8 @@ namespace Braletor.SQLite.LorreVia
             bool editLabel = false;
             bool editStatus = false;
             bool editCanReceive = false;
+            bool editPassword = false;
+            bool editKey = false;
             bool flagParameter = false;            
 
             if (accountSIP.active != this.active)
@@ -232,10 +234,18 @@ namespace Braletor.SQLite.LorreVia
             {
                 editCanReceive = true;
             }
+            if (accountSIP.password.CompareTo(this.password) != 0)
+            {
+                editPassword = true;
+            }
+            if (accountSIP.key.CompareTo(this.key) != 0)
+            {
+                editKey = true;
+            }
 
             // With nothing changed there is no UPDATE at all, which also avoids building a SET
             // clause with no columns.
-            if (!editActive && !editArea && !editPbx && !editPhone && !editProxy && !editLabel && !editStatus && !editCanReceive)
+            if (!editActive && !editArea && !editPbx && !editPhone && !editProxy && !editLabel && !editStatus && !editCanReceive && !editPassword && !editKey)
             {
                 Debug.echo("SIPAccount-update: No hay cambios que realizar");
                 return;
@@ -351,6 +361,30 @@ namespace Braletor.SQLite.LorreVia
 
                     parametro = new SQLiteParameter("@canReceive", System.Data.DbType.Int32);
                     parametro.Value = this.canReceive;
+                    cambiarCuenta.Parameters.Add(parametro);
+                    flagParameter = true;
+                }
+                if (editPassword)
+                {
+                    if (flagParameter)
+                    {
+                        query += ", ";
+                    }
+                    query += "password=@password";
+                    parametro = new SQLiteParameter("@password", System.Data.DbType.String);
+                    parametro.Value = this.password;
+                    cambiarCuenta.Parameters.Add(parametro);
+                    flagParameter = true;
+                }
+                if (editKey)
+                {
+                    if (flagParameter)
+                    {
+                        query += ", ";
+                    }
+                    query += "prinelio_key=@key";
+                    parametro = new SQLiteParameter("@key", System.Data.DbType.String);
+                    parametro.Value = this.key;
                     cambiarCuenta.Parameters.Add(parametro);
                     flagParameter = true;
                 }
