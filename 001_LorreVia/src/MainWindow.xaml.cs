@@ -497,18 +497,21 @@ namespace LorreVia
             settings.ShowDialog();
 
             // Settings can request a full restart, which closes the window through the
-            // explicit-exit path.
+            // explicit-exit path; nothing else runs on the closed window.
             if (GlobalProperties.RestartApp)
             {
                 CloseApp = true;
                 this.Close();
+                return;
             }
             ctrlTopBar.ProtectCall = appConfig.tunnel;
 
-            // A new timer is created on each visit while activation is pending; earlier timers are
-            // not stopped here.
+            // A new timer is created on each visit while activation is pending; the earlier one is
+            // stopped first, as timer_Tick only ever stops the latest.
             if (GlobalProperties.WaitingActivation)
             {
+                if (timer != null)
+                    timer.Stop();
                 timer = new DispatcherTimer();
                 timer.Tick += new EventHandler(timer_Tick);
                 timer.Interval = new TimeSpan(0, 0, 0, 1, 0);

@@ -141,8 +141,8 @@ namespace LorreVia.GUI
         {
 
             // ES_CONTINUOUS keeps the display-required flag in force for this thread until a later
-            // call that passes only ES_CONTINUOUS clears it, as EndCall and onCallErrorEvent do;
-            // without it the screen could still sleep during the call.
+            // call that passes only ES_CONTINUOUS clears it, as EndCall, callEndedEvent and
+            // onCallErrorEvent do; without it the screen could still sleep during the call.
             SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS | EXECUTION_STATE.ES_DISPLAY_REQUIRED);
 
             if (GlobalProperties.IsIPCall)
@@ -180,15 +180,16 @@ namespace LorreVia.GUI
             List<Phone> telefonos = Phone.getPhones(sx);
             Contact temp1;
 
-            // Every phone linked to a contact overwrites the name, so when several match, the last
-            // one in the list is shown. If none has a contact above zero, the remote address
-            // stays.
+            // Every phone linked to an existing contact overwrites the name, so when several match,
+            // the last one in the list is shown. If none links to an existing contact, the remote
+            // address stays.
             foreach (Phone a in telefonos)
             {
                 if (a.contact > 0)
                 {
                     temp1 = Contact.getContact(a.contact);
-                    txtId.Text = temp1.fullname;
+                    if (temp1 != null)
+                        txtId.Text = temp1.fullname;
 
                 }
 
@@ -202,7 +203,8 @@ namespace LorreVia.GUI
             txtStatus.Text = "Llamando";
             txtTimer.Text = "00:00";
             txtStatus.Foreground = new SolidColorBrush(Color.FromArgb(255, 152, 152, 152));
-            connectionStatus = 0;
+            // No band yet, so the first quality report always sets the status text.
+            connectionStatus = -1;
 
             // Handlers are attached to the call passed in here. If the same call object were
             // passed again, each event would run its handler twice.
@@ -302,6 +304,7 @@ namespace LorreVia.GUI
             if (MainWindow.APP.Dispatcher.CheckAccess() == false)
             {
                 MainWindow.APP.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)delegate { currentCall_OnUpdatedByRemote(value); });
+                return;
             }
 
             // videoRequested toggles on each remote update, so only every other update shows the
@@ -345,8 +348,8 @@ namespace LorreVia.GUI
             }
 
             // Quality bands are 4 and above good, 1.5 and below bad, and anything between regular.
-            // connectionStatus keeps the current band (5, 0 or 3) so the text and brush change
-            // only when the band changes.
+            // connectionStatus keeps the current band (5, 0 or 3; -1 before the first report) so
+            // the text and brush change only when the band changes.
             if (quality >= 4)
             {
                 if (connectionStatus != 5)
@@ -426,6 +429,8 @@ namespace LorreVia.GUI
             // over.
             GlobalProperties.OnCall = false;
             GlobalProperties.IsIPCall = false;
+
+            SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS);
         }
 
 

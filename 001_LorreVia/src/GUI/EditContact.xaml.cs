@@ -375,8 +375,8 @@ namespace LorreVia.GUI
         /// </summary>
         internal void InitializeData(Contact contact, string phonenumber, int type)
         {
-            imgDeleteContact.Visibility = Visibility.Hidden;
             InitializeData(contact);
+            imgDeleteContact.Visibility = Visibility.Hidden;
             EditContactPhone phone = new EditContactPhone(false);
             phone.txtMobileNumber.Text = phonenumber;
             phone.Type = type;

@@ -90,8 +90,8 @@ namespace LorreVia.GUI
         {
             const string allowed_characters = "0123456789";
 
-            // Blocks any typed character that is not an ASCII digit by marking the input handled.
-            if (allowed_characters.IndexOf(Convert.ToChar(e.Text)) == -1)
+            // Blocks any input that is not a single ASCII digit by marking the input handled.
+            if (e.Text.Length != 1 || allowed_characters.IndexOf(e.Text[0]) == -1)
             { 
                 e.Handled = true;
             }

@@ -304,6 +304,7 @@ namespace LorreVia.GUI {
                         }
                         break;
                     }
+                    account = null;
                 }
                 // Set for every stored account, so one stored line is enough to clear the flag.
                 LorreVia.Tools.GlobalProperties.NoLinesConnected = false;
@@ -320,9 +321,9 @@ namespace LorreVia.GUI {
                     logItem.txtName.Text = acc.label;
                     logItem.txtNumber.Text = acc.phone;
                     logItem.IsDefault = acc.active == 1 ? true : false;
-                    // account holds the last engine entry scanned when no match was found, so the
-                    // state shown may belong to another line.
-                    logItem.LineStatus = account.State;
+                    // account is null when no engine line matches this stored line, which then
+                    // shows as offline.
+                    logItem.LineStatus = account == null ? (int)SignalStatus.NONE : account.State;
                     logItem.CanReceive = acc.canReceive == 1 ? true : false;
                     logMenu1.AddItem(logItem);
                 }

@@ -139,6 +139,7 @@ namespace LorreVia.GUI
         /// <summary>
         /// Both the dialer and the contacts list route their ReturnOption here. Contacts always
         /// close, only RECENT and KEYPAD are reopened, and HideRightPanel is raised in every case.
+        /// With any other option nothing is left shown, so a later Show call opens its panel.
         /// </summary>
         private void ctrlContacts_ReturnOption(LeftBar.Option option)
         {
@@ -152,6 +153,7 @@ namespace LorreVia.GUI
                     this.ShowDialer();
                     break;
                 default:
+                    this.optionShowed = 0;
                     break;
             }
             HideRightPanel();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -26,16 +27,17 @@ namespace LorreVia.GUI
             set
             {
                 _phoneNumber = value;
-                double dVal;
-                double.TryParse(_phoneNumber, out dVal);
-                // Only lengths 8 and 7 are grouped. Every other length is shown exactly as given.
-                if (_phoneNumber.Length == 8)
+                long dVal;
+                bool digitsOnly = long.TryParse(_phoneNumber, NumberStyles.None, CultureInfo.InvariantCulture, out dVal);
+                // Only all-digit values of lengths 8 and 7 are grouped, leading zeros kept. Every
+                // other value is shown exactly as given.
+                if (digitsOnly && _phoneNumber.Length == 8)
                 {
-                    lblPhoneNumber.Content = string.Format("{0:##-##-##-##}", dVal);
+                    lblPhoneNumber.Content = string.Format("{0:00-00-00-00}", dVal);
                 }
-                else if (_phoneNumber.Length == 7)
+                else if (digitsOnly && _phoneNumber.Length == 7)
                 {
-                    lblPhoneNumber.Content = string.Format("{0:###-##-##}", dVal);
+                    lblPhoneNumber.Content = string.Format("{0:000-00-00}", dVal);
                 }
                 else
                 {

@@ -73,7 +73,8 @@ namespace LorreVia.GUI
             }
             RecentItem item = sender as RecentItem;
             item.Selected = true;
-            // Outgoing calls dial the from field. Every other direction dials the to field.
+            // out_ is the stored direction of an incoming call (see Enums), whose remote number is
+            // in from; an outgoing call's remote number is in to.
             if (item.call.dir == (int)Enums.DirectionCall.out_)
             {
                 Library.DoCall(item.call.from, false);

@@ -25,12 +25,12 @@ namespace LorreVia.WebServices
         /// </summary>
         private static bool isTesting = false;
         /// <summary>
-        /// Returns the last key that jsonParse yields for the response. A reply with no entries
-        /// gives "", and any exception gives back sipUser unchanged.
+        /// Returns the last key that jsonParse yields for the response. A reply with no entries, or
+        /// any exception, gives back sipUser unchanged.
         /// </summary>
         public static string GetUserPhone(string sipUser)
         {
-            string rtrn = "";
+            string rtrn = sipUser;
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["RestBaseAddress"] + "rest/sipuser");
@@ -196,6 +196,7 @@ namespace LorreVia.WebServices
                 // These headers are sent only on the production endpoint.
                 activationServices.Endpoint.Behaviors.Add(new HttpHeadersEndpointBehavior(headers));
                 SimpleLogIn.getPinActivationResp res = activationServices.WSGetPinActivation(phoneNumber, GlobalProperties.ProcessorID);
+                activationServices.Close();
                     if (res.status == 1 || res.status == 0 && res.statusDescription.Length > 0)
                         {
                             email = res.mail;

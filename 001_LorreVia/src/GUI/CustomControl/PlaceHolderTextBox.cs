@@ -46,7 +46,8 @@ namespace LorreVia.GUI.CustomControl
             GotKeyboardFocus += this.SetTextOnGotFocus;
             LostKeyboardFocus += this.SetTextOnLostFocus;
             
-            this.SetDefaultText();
+            // Applied once markup has set DefaultText, unless it gave the box text of its own.
+            Initialized += (sender, args) => { if (Text == string.Empty) this.SetDefaultText(); };
         }
         
         private void SetTextOnGotFocus(object sender, RoutedEventArgs args)

@@ -34,9 +34,9 @@ namespace LorreVia.GUI.CustomControl
                 if(oldValue!=value)
                 {
                     slider1.Value = value;
-                    if(oldValue>slider1.Value)
+                    if(oldValue>slider1.Value && ValueDecrement != null)
                         ValueDecrement();
-                    else if(oldValue<slider1.Value)
+                    else if(oldValue<slider1.Value && ValueIncrement != null)
                         ValueIncrement();
 
                     oldValue = slider1.Value;

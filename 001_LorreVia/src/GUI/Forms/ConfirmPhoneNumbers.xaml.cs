@@ -52,9 +52,10 @@ namespace LorreVia.GUI.Forms
                     close = false;
                 }
             }
-            // Stays true when no row was added, which includes an empty list.
+            // Stays true when no row was added, which includes an empty list. The window then
+            // closes as soon as it is shown, since a window closed before Show cannot be shown.
             if (close)
-                this.Close();
+                this.Loaded += (sender, e) => this.Close();
         }
 
         private void btnAccept_Click(object sender, RoutedEventArgs e)

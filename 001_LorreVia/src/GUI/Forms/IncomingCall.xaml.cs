@@ -52,12 +52,14 @@ namespace LorreVia.GUI.Forms
                     llst = Phone.getPhones(rcUser);
                     if (llst.Count > 0)
                     {
-                        // Only the first match is used, and only if it is linked to a contact.
+                        // Only the first match is used, and only if it is linked to a contact that
+                        // still exists.
                         if (llst[0] != null && llst[0].contact > 0)
                         {
                             Contact tmpC;
                             tmpC = Contact.getContact(llst[0].contact);
-                            this.txtName.Text = tmpC.fullname;
+                            if (tmpC != null)
+                                this.txtName.Text = tmpC.fullname;
                         }
                     }
                 }
@@ -108,8 +110,9 @@ namespace LorreVia.GUI.Forms
                 if (_call != null)
                 {
                     // The call-ended handler closes this window, so a hung-up call never leaves it
-                    // open.
+                    // open. It is removed once the window closes, answered or rejected.
                     _call.OnCallEnded += new CallState.EndEventHandler(_call_OnCallEnded);
+                    this.Closed += (s, e) => { _call.OnCallEnded -= new CallState.EndEventHandler(_call_OnCallEnded); };
 
                     if (_call.isVideoCall())
                     {
@@ -153,15 +156,16 @@ namespace LorreVia.GUI.Forms
 
         private void findUserPhone_DoWork(object sender, DoWorkEventArgs e)
         {
-            // DoWork runs on a pool thread and marshals itself straight back to the UI, so the web
-            // lookup blocks the UI thread.
+            // DoWork runs on a pool thread: the web lookup runs there, and only its result is
+            // marshalled back to the UI, so the window stays responsive while the call rings.
             if (!this.Dispatcher.CheckAccess())
             {
+                e.Result = WebServicesHandler.GetUserPhone(sipUser);
                 this.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(() => { findUserPhone_DoWork(sender, e); }));
                 return;
             }
 
-            txtName.Text = WebServicesHandler.GetUserPhone(sipUser);
+            txtName.Text = (string)e.Result;
 
             // The lookup returns the SIP user unchanged when nothing is found; only a different
             // result replaces the call's phone.

@@ -360,9 +360,9 @@ namespace LorreVia.GUI.Forms
         private void txtPort_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             string validCharacters = "0123456789";
-            // Only the digits 0-9 are accepted; any other character is swallowed before it reaches
+            // Only a single digit 0-9 is accepted; any other input is swallowed before it reaches
             // the box.
-            int i = validCharacters.IndexOf(Convert.ToChar(e.Text));
+            int i = e.Text.Length == 1 ? validCharacters.IndexOf(e.Text[0]) : -1;
             if (i == -1) { e.Handled = true; }
         }
 
@@ -392,7 +392,7 @@ namespace LorreVia.GUI.Forms
         private void txtPin1_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             string validCharacters = "0123456789";
-            int i = validCharacters.IndexOf(Convert.ToChar(e.Text));
+            int i = e.Text.Length == 1 ? validCharacters.IndexOf(e.Text[0]) : -1;
             if (i == -1) { e.Handled = true; }
         }
 

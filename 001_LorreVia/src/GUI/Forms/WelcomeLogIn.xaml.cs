@@ -249,9 +249,8 @@ namespace LorreVia.GUI.Forms
         {
             string validKeys = "0123456789";
 
-            // Convert.ToChar throws if the text is longer than one character; input is expected
-            // one character at a time.
-            if (validKeys.IndexOf(Convert.ToChar(e.Text)) == -1)
+            // Input is expected one character at a time; anything but a single digit is blocked.
+            if (e.Text.Length != 1 || validKeys.IndexOf(e.Text[0]) == -1)
             {
                 e.Handled = true;
             }
