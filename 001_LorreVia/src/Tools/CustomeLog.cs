@@ -11,7 +11,7 @@ namespace LorreVia.Tools
         public static void writeLog(string message)
         {
             DateTime NOW = DateTime.Now;
-            Log.write("\\LorreVia_" + NOW.Day + NOW.Month + NOW.Year + ".log", message);
+            Log.write("\\LorreVia_" + NOW.Day.ToString("00") + NOW.Month.ToString("00") + NOW.Year + ".log", message);
         }
     }
 }

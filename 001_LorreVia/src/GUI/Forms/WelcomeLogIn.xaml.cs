@@ -56,6 +56,8 @@ namespace LorreVia.GUI.Forms
             tmAnimation.Tick += new EventHandler(tmAnimation_Tick);
             // At 333 ms a tick, the three-dot cycle takes about one second.
             tmAnimation.Interval = new TimeSpan(0, 0, 0, 0, 333);
+            // A window closed while it waits for activation stops polling the service.
+            this.Closed += (sender, e) => { tmActivation.Stop(); tmAnimation.Stop(); };
         }
 
         #region Navigation
