@@ -56,6 +56,8 @@ namespace LorreVia.GUI.Forms
             tmAnimation.Tick += new EventHandler(tmAnimation_Tick);
             // At 333 ms a tick, the three-dot cycle takes about one second.
             tmAnimation.Interval = new TimeSpan(0, 0, 0, 0, 333);
+            // A window closed while it waits for activation stops polling the service.
+            this.Closed += (sender, e) => { tmActivation.Stop(); tmAnimation.Stop(); };
         }
 
         #region Navigation
@@ -249,9 +251,8 @@ namespace LorreVia.GUI.Forms
         {
             string validKeys = "0123456789";
 
-            // Convert.ToChar throws if the text is longer than one character; input is expected
-            // one character at a time.
-            if (validKeys.IndexOf(Convert.ToChar(e.Text)) == -1)
+            // Input is expected one character at a time; anything but a single digit is blocked.
+            if (e.Text.Length != 1 || validKeys.IndexOf(e.Text[0]) == -1)
             {
                 e.Handled = true;
             }
