@@ -44,10 +44,10 @@ namespace Braletor.SQLite.LorreVia
                 return;
             }
 
-            PhoneSerie resPhone = PhoneSerie.getPhoneSerie(this.phone);
+            PhoneSerie serie = PhoneSerie.getPhoneSerie(this.phone);
             // Type is 1 only when the number matches a series of type 1; no match or any other
             // series type gives 0.
-            this.type = (null != resPhone && 1 == resPhone.type) ? 1 : 0;
+            this.type = (null != serie && 1 == serie.type) ? 1 : 0;
 
             open();
             try
@@ -85,7 +85,7 @@ namespace Braletor.SQLite.LorreVia
             // skip it.
             close();
 
-            Debug.echo("Phone-add: " + this.phone + "|" + this.contact + "|" + this.type + "|" + ((null != resPhone) ? resPhone.type.ToString() : ""));
+            Debug.echo("Phone-add: " + this.phone + "|" + this.contact + "|" + this.type + "|" + ((null != serie) ? serie.type.ToString() : ""));
         }
 
         public static Phone add(string phone, int contact = 0)
@@ -373,8 +373,8 @@ namespace Braletor.SQLite.LorreVia
             Connection db = new Connection();
 
             // Evaluando SERIES
-            PhoneSerie resPhone = PhoneSerie.getPhoneSerie(phone);
-            if (null != resPhone && phone.Length >= 10)
+            PhoneSerie serie = PhoneSerie.getPhoneSerie(phone);
+            if (null != serie && phone.Length >= 10)
             {
                 if (phone.Length > 10)
                 {
@@ -386,7 +386,7 @@ namespace Braletor.SQLite.LorreVia
                 // Drop the leading area-code digits of the matched series; the LIKE '%' || @phone
                 // suffix match then finds the number whether it was stored with or without its
                 // area code.
-                phone = phone.Substring(resPhone.nir.ToString().Length);
+                phone = phone.Substring(serie.nir.ToString().Length);
             }
 
             db.open();
@@ -606,21 +606,21 @@ namespace Braletor.SQLite.LorreVia
                 number2 = number2.Substring(number2.Length - 10);
             }
 
-            PhoneSerie resPhone1 = PhoneSerie.getPhoneSerie(number1);
-            if (null != resPhone1 && number1.Length == 10)
+            PhoneSerie serie1 = PhoneSerie.getPhoneSerie(number1);
+            if (null != serie1 && number1.Length == 10)
             {                
                 // Each number is matched against its own series; a local number (under 10
                 // digits) carries no area code to remove.
-                number1 = number1.Substring(resPhone1.nir.ToString().Length);
+                number1 = number1.Substring(serie1.nir.ToString().Length);
             }
 
-            PhoneSerie resPhone2 = PhoneSerie.getPhoneSerie(number2);
-            if (null != resPhone2 && number2.Length == 10)
+            PhoneSerie serie2 = PhoneSerie.getPhoneSerie(number2);
+            if (null != serie2 && number2.Length == 10)
             {
-                number2 = number2.Substring(resPhone2.nir.ToString().Length);                
+                number2 = number2.Substring(serie2.nir.ToString().Length);                
             }
 
-            if (number1 == number2 && (null == resPhone1 || null == resPhone2 || resPhone1.nir == resPhone2.nir)) { return true; }
+            if (number1 == number2 && (null == serie1 || null == serie2 || serie1.nir == serie2.nir)) { return true; }
 
             return false;
         }
