@@ -166,8 +166,8 @@ namespace Braletor.SQLite.LorreVia
 
             bool isUpdateName = false;
             bool isUpdateEmail = false;
-            bool hasChanges = false;
-            bool flag = false;
+            bool isUpdatePhones = false;
+            bool hadPreviousParam = false;
 
             // CompareTo on a non-null string returns a positive value for null, so a null name or
             // email counts as changed.
@@ -182,10 +182,10 @@ namespace Braletor.SQLite.LorreVia
 
             if(this.phones!=null)
             {
-                hasChanges = true;
+                isUpdatePhones = true;
             }            
 
-            if (!isUpdateName && !isUpdateEmail && !hasChanges)
+            if (!isUpdateName && !isUpdateEmail && !isUpdatePhones)
             {
                 Debug.echo("Contact-update: No hay cambios que realizar|" + this.id);
                 return;
@@ -211,12 +211,12 @@ namespace Braletor.SQLite.LorreVia
                         parametro = new SQLiteParameter("@name", System.Data.DbType.String);
                         parametro.Value = this.name;
                         actualizarContacto.Parameters.Add(parametro); 
-                        flag = true;
+                        hadPreviousParam = true;
                     }
 
                     if (isUpdateEmail)
                     {
-                        if (flag)
+                        if (hadPreviousParam)
                         {
                             query += ", ";
                         }
@@ -224,7 +224,7 @@ namespace Braletor.SQLite.LorreVia
                         parametro = new SQLiteParameter("@email", System.Data.DbType.String);
                         parametro.Value = this.email;
                         actualizarContacto.Parameters.Add(parametro);
-                        flag = true;
+                        hadPreviousParam = true;
                     }
 
                     query += " WHERE contact_id=@id;";
