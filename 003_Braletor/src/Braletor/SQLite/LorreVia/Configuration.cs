@@ -156,7 +156,7 @@ namespace Braletor.SQLite.LorreVia {
 			bool use_sproxy = false;
 			bool use_iproxy = false;
 			
-			bool first = false;
+			bool hadPreviousParam = false;
 			
 			if( c.dialing != this.dialing ){
 				use_dialing = true;
@@ -200,55 +200,55 @@ namespace Braletor.SQLite.LorreVia {
 					p = new SQLiteParameter("@dialing", DbType.Int32);
 					p.Value = this.dialing;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				} if( use_pbx ){
-					// first becomes true once any column is written, so a comma goes only between
+					// hadPreviousParam is set once any column is written, so a comma goes only between
 					// assignments. With only pbx and audio changed, q becomes "UPDATE CFG_APP_TBL
 					// SET use_pbx_code=@pbx, use_audio=@audio".
-					if( first ){
+					if( hadPreviousParam ){
 						q += ", ";
 					}
 					q += "use_pbx_code=@pbx";
 					p = new SQLiteParameter("@pbx", DbType.Int32);
 					p.Value = this.pbx;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				} if( use_sproxy ){
-					if( first ){
+					if( hadPreviousParam ){
 						q += ", ";
 					}
 					q += "use_sip_proxy=@sproxy";
 					p = new SQLiteParameter("@sproxy", DbType.Int32);
 					p.Value = this.sproxy;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				} if( use_iproxy ){
-					if( first ){
+					if( hadPreviousParam ){
 						q += ", ";
 					}
 					q += "use_inet_proxy=@iproxy";
 					p = new SQLiteParameter("@iproxy", DbType.Int32);
 					p.Value = this.iproxy;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				} if( use_tunnel ){
-					if( first ){
+					if( hadPreviousParam ){
 						q += ", ";
 					}
 					q += "use_tunnel=@tunnel";
 					p = new SQLiteParameter("@tunnel", DbType.Int32);
 					p.Value = this.tunnel;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				} if( use_audio ){
-					if( first ){
+					if( hadPreviousParam ){
 						q += ", ";
 					}
 					q += "use_audio=@audio";
 					p = new SQLiteParameter("@audio", DbType.Int32);
 					p.Value = this.audio;
 					cmd.Parameters.Add(p);
-					first = true;
+					hadPreviousParam = true;
 				}
 				
 				cmd.CommandText = q;
