@@ -272,8 +272,7 @@ namespace Braletor.SQLite.LorreVia
                     // Changing Is_default first clears the flag on every row in the same batch, so
                     // at most one account is left marked as default, and only if active is 1.
                     // Setting active to 0 leaves no default line.
-                    string aux = "UPDATE CFG_SIP_TBL SET Is_default=0; " + query;
-                    query = aux;
+                    query = "UPDATE CFG_SIP_TBL SET Is_default=0; " + query;
                     flagParameter = true;
                 }
 
