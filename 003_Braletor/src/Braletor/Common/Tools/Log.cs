@@ -30,8 +30,8 @@ namespace Braletor.Common.Tools
         // One writer at a time: the message goes through the shared field and the file is opened
         // for appending by each call.
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public static void write(string file,string e) {
-            error =e;
+        public static void write(string file,string message) {
+            error =message;
             //create file
             if (LorreVia.Global.UserFilePath == null)
             {
