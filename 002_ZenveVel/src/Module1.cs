@@ -551,13 +551,13 @@ internal unsafe partial class Module1
                 // The address keeps its own copy, so the ANSI buffer is freed after the call.
                 sbyte* user = toAnsiString(username);
                 linphone_address_set_username(result, user);
-                iu(user);
+                freeNativeString(user);
             }
             if (updateDisplay)
             {
                 sbyte* name = toAnsiString(display);
                 linphone_address_set_display_name(result, name);
-                iu(name);
+                freeNativeString(name);
             }
         }
         return result;
@@ -593,7 +593,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Frees a buffer made by toNativeString or toAnsiString.
     /// </summary>
-    internal static void iu(void* buffer)
+    internal static void freeNativeString(void* buffer)
     {
         Marshal.FreeHGlobal((IntPtr)buffer);
     }
