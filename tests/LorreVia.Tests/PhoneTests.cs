@@ -80,7 +80,7 @@ namespace LorreVia.Tests
             Assert.Equal("Ana Lopez", Contact.getContactByUserName("ana.lopez").fullname);
             Assert.Equal(1, Contact.getContacts("ana").Single().isPrinelio);
 
-            // A call from a user of the service stores the number already marked (Module1.addToCallLog).
+            // A call from a user of the service stores the number already marked (NativeMethods.addToCallLog).
             Phone.add("5563201234", 0, "luis");
             Assert.Equal(1, Phone.PhoneBySipUser("luis").isPrinelio);
         }

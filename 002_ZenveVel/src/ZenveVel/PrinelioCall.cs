@@ -40,8 +40,8 @@ namespace ZenveVel
 
             PrinelioCore.getInstance().@lock();
             // Other calls are paused first so only the accepted call keeps the audio devices.
-            Module1.linphone_core_pause_all_calls(PrinelioCore.getInstance().getLinphoneCore());
-            Module1.linphone_core_accept_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
+            NativeMethods.linphone_core_pause_all_calls(PrinelioCore.getInstance().getLinphoneCore());
+            NativeMethods.linphone_core_accept_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
             PrinelioCore.getInstance().unlock();
         }
 
@@ -51,25 +51,25 @@ namespace ZenveVel
                 throw new NotSupportedException();
 
             PrinelioCore.getInstance().@lock();
-            Module1.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
+            NativeMethods.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
             PrinelioCore.getInstance().unlock();
         }
 
         public void terminate()
         {
             PrinelioCore.getInstance().@lock();
-            Module1.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
+            NativeMethods.linphone_core_terminate_call(PrinelioCore.getInstance().getLinphoneCore(), m_call);
             PrinelioCore.getInstance().unlock();
         }
 
         public string getRemoteAddress()
         {
-            return new string(Module1.linphone_address_get_username(Module1.linphone_call_get_remote_address(m_call)));
+            return new string(NativeMethods.linphone_address_get_username(NativeMethods.linphone_call_get_remote_address(m_call)));
         }
 
         public string getRemoteAgent()
         {
-            return new string(Module1.linphone_call_get_remote_user_agent(m_call));
+            return new string(NativeMethods.linphone_call_get_remote_user_agent(m_call));
         }
 
         public void setUserName(string s)
@@ -106,9 +106,9 @@ namespace ZenveVel
         {
             unsafe
             {
-                var param = Module1.linphone_call_get_remote_params(m_call);
+                var param = NativeMethods.linphone_call_get_remote_params(m_call);
 
-                if (param != null && Module1.linphone_call_params_video_enabled(param) != 0)
+                if (param != null && NativeMethods.linphone_call_params_video_enabled(param) != 0)
                     return true;
                 return false;
             }
@@ -122,8 +122,8 @@ namespace ZenveVel
             SByte code = (SByte)dtmf;
             // The tone is sent to the remote side first and then played locally for 100 ms as
             // keypad feedback.
-            Module1.linphone_core_send_dtmf(Module1.linphone_call_get_core(m_call), code);
-            Module1.linphone_core_play_dtmf(Module1.linphone_call_get_core(m_call), code, (int)100);
+            NativeMethods.linphone_core_send_dtmf(NativeMethods.linphone_call_get_core(m_call), code);
+            NativeMethods.linphone_core_play_dtmf(NativeMethods.linphone_call_get_core(m_call), code, (int)100);
             PrinelioCore.getInstance().unlock();
         }
 
@@ -131,28 +131,28 @@ namespace ZenveVel
         {
             // Playback gain moves in 3 dB steps. From 0 dB, four calls reach +12 and later calls
             // do nothing. A gain outside -12..+12 is never changed here.
-            float currValue = Module1.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
+            float currValue = NativeMethods.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
             if (currValue >= MIN_VOLUME && currValue < MAX_VOLUME)
             {
                 currValue = currValue + 3;
-                Module1.linphone_core_set_playback_gain_db(this.getPrinelioCore().getLinphoneCore(), currValue);
+                NativeMethods.linphone_core_set_playback_gain_db(this.getPrinelioCore().getLinphoneCore(), currValue);
             }
         }
 
         public void decrementVolume()
         {
-            float currValue = Module1.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
+            float currValue = NativeMethods.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
             // From 0 dB, four calls reach -12, after which the lower bound stops further steps.
             if (currValue > MIN_VOLUME && currValue <= MAX_VOLUME)
             {
                 currValue = currValue - 3;
-                Module1.linphone_core_set_playback_gain_db(this.getPrinelioCore().getLinphoneCore(), currValue);
+                NativeMethods.linphone_core_set_playback_gain_db(this.getPrinelioCore().getLinphoneCore(), currValue);
             }
         }
 
         public float getCurrentVolume()
         {
-            float currValue = Module1.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
+            float currValue = NativeMethods.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
 
             return currValue;
         }
@@ -160,15 +160,15 @@ namespace ZenveVel
         public void mute()
         {
             // Muting is skipped when the mic is already muted, so repeated calls are harmless.
-            if (Module1.linphone_core_is_mic_muted(PrinelioCore.getInstance().getLinphoneCore()) == 0)
-                Module1.linphone_core_mute_mic(PrinelioCore.getInstance().getLinphoneCore(), 1);
+            if (NativeMethods.linphone_core_is_mic_muted(PrinelioCore.getInstance().getLinphoneCore()) == 0)
+                NativeMethods.linphone_core_mute_mic(PrinelioCore.getInstance().getLinphoneCore(), 1);
         }
 
         public void unmute()
         {
-            if (Module1.linphone_core_is_mic_muted(PrinelioCore.getInstance().getLinphoneCore()) != 0)
+            if (NativeMethods.linphone_core_is_mic_muted(PrinelioCore.getInstance().getLinphoneCore()) != 0)
             {
-                Module1.linphone_core_mute_mic(PrinelioCore.getInstance().getLinphoneCore(), 0);
+                NativeMethods.linphone_core_mute_mic(PrinelioCore.getInstance().getLinphoneCore(), 0);
             }
         }
 
@@ -176,7 +176,7 @@ namespace ZenveVel
         {
             unsafe
             {
-                Module1.linphone_core_set_native_video_window_id(PrinelioCore.getInstance().getLinphoneCore(), windows);
+                NativeMethods.linphone_core_set_native_video_window_id(PrinelioCore.getInstance().getLinphoneCore(), windows);
             }
         }
 
@@ -186,11 +186,11 @@ namespace ZenveVel
             {
                 // The current parameters belong to the call, so a copy is changed and sent, then
                 // only the copy is destroyed.
-                var curParam = Module1.linphone_call_get_current_params(m_call);
-                var newParam = Module1.linphone_call_params_copy(curParam);
-                Module1.linphone_call_params_enable_video(newParam, enabled);
-                Module1.linphone_core_update_call(PrinelioCore.getInstance().getLinphoneCore(), m_call, newParam);
-                Module1.linphone_call_params_destroy(newParam);
+                var curParam = NativeMethods.linphone_call_get_current_params(m_call);
+                var newParam = NativeMethods.linphone_call_params_copy(curParam);
+                NativeMethods.linphone_call_params_enable_video(newParam, enabled);
+                NativeMethods.linphone_core_update_call(PrinelioCore.getInstance().getLinphoneCore(), m_call, newParam);
+                NativeMethods.linphone_call_params_destroy(newParam);
             }
         }
 
@@ -198,15 +198,15 @@ namespace ZenveVel
         {
             unsafe
             {
-                var curParam = Module1.linphone_call_get_current_params(m_call);
+                var curParam = NativeMethods.linphone_call_get_current_params(m_call);
                 // The remote update is deferred and then answered with video enabled on a copy of
                 // the current parameters. The copy is destroyed after use.
-                Module1.linphone_core_defer_call_update(PrinelioCore.getInstance().getLinphoneCore(), m_call);
+                NativeMethods.linphone_core_defer_call_update(PrinelioCore.getInstance().getLinphoneCore(), m_call);
 
-                var newParam = Module1.linphone_call_params_copy(curParam);
-                Module1.linphone_call_params_enable_video(newParam, 1);
-                Module1.linphone_core_accept_call_update(PrinelioCore.getInstance().getLinphoneCore(), m_call, newParam);
-                Module1.linphone_call_params_destroy(newParam);
+                var newParam = NativeMethods.linphone_call_params_copy(curParam);
+                NativeMethods.linphone_call_params_enable_video(newParam, 1);
+                NativeMethods.linphone_core_accept_call_update(PrinelioCore.getInstance().getLinphoneCore(), m_call, newParam);
+                NativeMethods.linphone_call_params_destroy(newParam);
             }
         }
 
@@ -214,7 +214,7 @@ namespace ZenveVel
         {
             unsafe
             {
-                return Module1.linphone_call_params_video_enabled(Module1.linphone_call_get_current_params(m_call)) == 0x01 ? true : false;
+                return NativeMethods.linphone_call_params_video_enabled(NativeMethods.linphone_call_get_current_params(m_call)) == 0x01 ? true : false;
             }
         }
 
@@ -222,7 +222,7 @@ namespace ZenveVel
         {
             m_call = call;
             // The call direction is fixed here. Only incoming calls may be accepted or rejected.
-            m_isCallIncoming = Module1.linphone_call_get_dir(call) == _LinphoneCallDir.LinphoneCallIncoming ? true : false;
+            m_isCallIncoming = NativeMethods.linphone_call_get_dir(call) == _LinphoneCallDir.LinphoneCallIncoming ? true : false;
         }
 
         protected virtual void Dispose(bool disposing)
@@ -246,14 +246,14 @@ namespace ZenveVel
 
             PrinelioCore.getInstance().@lock();
             // Read under the core lock, then used to give each thread a distinct name.
-            string ss = Module1.getCallId(m_call);
+            string ss = NativeMethods.getCallId(m_call);
             Console.WriteLine("CallID: " + ss);
             PrinelioCore.getInstance().unlock();
 
             m_chrono.Name = "chrono_" + ss;
 
             PrinelioCore.getInstance().@lock();
-            string s = Module1.getCallId(m_call);
+            string s = NativeMethods.getCallId(m_call);
             Console.WriteLine("CallID: " + s);
             PrinelioCore.getInstance().unlock();
 
@@ -276,13 +276,13 @@ namespace ZenveVel
         /// </summary>
         public string getDuration()
         {
-            int seconds = Module1.linphone_call_get_duration(m_call);
+            int seconds = NativeMethods.linphone_call_get_duration(m_call);
             return String.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
         }
 
         internal unsafe void throwDisplayQuality()
         {
-            float quality = Module1.linphone_call_get_current_quality(m_call);
+            float quality = NativeMethods.linphone_call_get_current_quality(m_call);
             if (OnDisplayQuality != null)
                 OnDisplayQuality(quality);
         }
@@ -331,7 +331,7 @@ namespace ZenveVel
 
         internal unsafe float getQuality()
         {
-            float quality = Module1.linphone_call_get_current_quality(m_call);
+            float quality = NativeMethods.linphone_call_get_current_quality(m_call);
             return quality;
         }
 
@@ -353,7 +353,7 @@ namespace ZenveVel
         internal unsafe string getCallID()
         {
             PrinelioCore.getInstance().@lock();
-            string ss = Module1.getCallId(m_call);
+            string ss = NativeMethods.getCallId(m_call);
             Console.WriteLine("CallID: " + ss);
             PrinelioCore.getInstance().unlock();
 
@@ -362,9 +362,9 @@ namespace ZenveVel
 
         internal unsafe void updateByRemote()
         {
-            Module1.linphone_core_get_video_policy(PrinelioCore.getInstance().getLinphoneCore());
-            byte remoteVideo = Module1.linphone_call_params_video_enabled(Module1.linphone_call_get_remote_params(m_call));
-            byte localVideo = Module1.linphone_call_params_video_enabled(Module1.linphone_call_get_current_params(m_call));
+            NativeMethods.linphone_core_get_video_policy(PrinelioCore.getInstance().getLinphoneCore());
+            byte remoteVideo = NativeMethods.linphone_call_params_video_enabled(NativeMethods.linphone_call_get_remote_params(m_call));
+            byte localVideo = NativeMethods.linphone_call_params_video_enabled(NativeMethods.linphone_call_get_current_params(m_call));
 
             // Raised only when the remote side offers video and this side has none. The message is
             // always empty.

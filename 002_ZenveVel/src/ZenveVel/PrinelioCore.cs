@@ -241,7 +241,7 @@ namespace ZenveVel
         {
             IntPtr lpVer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(ver);
             IntPtr lpName = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(name);
-            Module1.linphone_core_set_user_agent(m_core, (sbyte*)lpName.ToPointer(), (sbyte*)lpVer.ToPointer());
+            NativeMethods.linphone_core_set_user_agent(m_core, (sbyte*)lpName.ToPointer(), (sbyte*)lpVer.ToPointer());
             // The core keeps its own copy of both.
             System.Runtime.InteropServices.Marshal.FreeHGlobal(lpVer);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(lpName);
@@ -274,14 +274,14 @@ namespace ZenveVel
         private unsafe void initLinphoneCore()
         {
             _LinphoneCoreVTable vtable = new _LinphoneCoreVTable();
-            vtable.registration_state_changed = Marshal.GetFunctionPointerForDelegate(Module1.registrationStateChanged);
-            vtable.call_state_changed = Marshal.GetFunctionPointerForDelegate(Module1.callStateChanged);
-            vtable.display_status = Marshal.GetFunctionPointerForDelegate(Module1.displayStatus);
-            m_core = Module1.linphone_core_new(&vtable, null, null, null);
+            vtable.registration_state_changed = Marshal.GetFunctionPointerForDelegate(NativeMethods.registrationStateChanged);
+            vtable.call_state_changed = Marshal.GetFunctionPointerForDelegate(NativeMethods.callStateChanged);
+            vtable.display_status = Marshal.GetFunctionPointerForDelegate(NativeMethods.displayStatus);
+            m_core = NativeMethods.linphone_core_new(&vtable, null, null, null);
             // Calls are made with video by default, so capture and display are on.
-            Module1.linphone_core_enable_video(m_core, 1, 1);
+            NativeMethods.linphone_core_enable_video(m_core, 1, 1);
 
-            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            _LinphoneTunnel* linphoneTunnel = NativeMethods.linphone_core_get_tunnel(m_core);
             Configuration configuration = Configuration.getConfiguration();
             if (configuration != null && configuration.tunnel == 1)
             {
@@ -309,8 +309,8 @@ namespace ZenveVel
         public unsafe void setRing(String ring)
         {
             m_mutex.WaitOne();
-            sbyte* fring = Module1.toNativeString(ring);
-            Module1.linphone_core_set_ring(m_core, fring);
+            sbyte* fring = NativeMethods.toNativeString(ring);
+            NativeMethods.linphone_core_set_ring(m_core, fring);
             m_mutex.ReleaseMutex();
         }
 
@@ -326,8 +326,8 @@ namespace ZenveVel
         public unsafe void setRingback(String ringBack)
         {
             m_mutex.WaitOne();
-            sbyte* fringBack = Module1.toNativeString(ringBack);
-            Module1.linphone_core_set_ringback(m_core, fringBack);
+            sbyte* fringBack = NativeMethods.toNativeString(ringBack);
+            NativeMethods.linphone_core_set_ringback(m_core, fringBack);
             m_mutex.ReleaseMutex();
         }
 
@@ -339,15 +339,15 @@ namespace ZenveVel
         public unsafe void invite(string remoteUser)
         {
             m_mutex.WaitOne();
-            sbyte* url = Module1.toAnsiString(remoteUser);
-            SalAddress* addr = Module1.smartDial(Module1.linphone_core_interpret_url(m_core, url), true, true);
+            sbyte* url = NativeMethods.toAnsiString(remoteUser);
+            SalAddress* addr = NativeMethods.smartDial(NativeMethods.linphone_core_interpret_url(m_core, url), true, true);
             // by default a call is taken with video enabled.
-            _LinphoneCallParams* linphoneCallParams = Module1.linphone_core_create_default_call_parameters(m_core);
+            _LinphoneCallParams* linphoneCallParams = NativeMethods.linphone_core_create_default_call_parameters(m_core);
             // Passing 0 turns video off for this call. The params are used by the invite and
             // destroyed only after it returns.
-            Module1.linphone_call_params_enable_video(linphoneCallParams, 0);
-            Module1.linphone_core_invite_address_with_params(m_core, addr, linphoneCallParams);
-            Module1.linphone_call_params_destroy(linphoneCallParams);
+            NativeMethods.linphone_call_params_enable_video(linphoneCallParams, 0);
+            NativeMethods.linphone_core_invite_address_with_params(m_core, addr, linphoneCallParams);
+            NativeMethods.linphone_call_params_destroy(linphoneCallParams);
             m_mutex.ReleaseMutex();
         }
 
@@ -359,17 +359,17 @@ namespace ZenveVel
         public unsafe void inviteWithVideo(string remoteUser)
         {
             m_mutex.WaitOne();
-            sbyte* url = Module1.toAnsiString(remoteUser);
-            SalAddress* addr = Module1.smartDial(Module1.linphone_core_interpret_url(m_core, url), true, true);
+            sbyte* url = NativeMethods.toAnsiString(remoteUser);
+            SalAddress* addr = NativeMethods.smartDial(NativeMethods.linphone_core_interpret_url(m_core, url), true, true);
             // configure the call
-            _LinphoneCallParams* linphoneCallParams = Module1.linphone_core_create_default_call_parameters(m_core);
+            _LinphoneCallParams* linphoneCallParams = NativeMethods.linphone_core_create_default_call_parameters(m_core);
             // Early media sending is set only on video invites. The audio-only invite leaves the
             // default.
-            Module1.linphone_call_params_enable_early_media_sending(linphoneCallParams, 1);
+            NativeMethods.linphone_call_params_enable_early_media_sending(linphoneCallParams, 1);
             // by default a call is taken with video enabled.
-            Module1.linphone_call_params_enable_video(linphoneCallParams, 1);
-            Module1.linphone_core_invite_address_with_params(m_core, addr, linphoneCallParams);
-            Module1.linphone_call_params_destroy(linphoneCallParams);
+            NativeMethods.linphone_call_params_enable_video(linphoneCallParams, 1);
+            NativeMethods.linphone_core_invite_address_with_params(m_core, addr, linphoneCallParams);
+            NativeMethods.linphone_call_params_destroy(linphoneCallParams);
             m_mutex.ReleaseMutex();
         }
 
@@ -407,7 +407,7 @@ namespace ZenveVel
         public unsafe void setVideoPreviewControl(UInt32 control)
         {
             m_mutex.WaitOne();
-            Module1.linphone_core_set_native_preview_window_id(m_core, control);
+            NativeMethods.linphone_core_set_native_preview_window_id(m_core, control);
             m_mutex.ReleaseMutex();
         }
 
@@ -418,7 +418,7 @@ namespace ZenveVel
         public unsafe void showVideoPreview()
         {
             m_mutex.WaitOne();
-            Module1.linphone_core_enable_video_preview(m_core, 1);
+            NativeMethods.linphone_core_enable_video_preview(m_core, 1);
             m_mutex.ReleaseMutex();
         }
 
@@ -429,7 +429,7 @@ namespace ZenveVel
         public unsafe void hideVideoPreview()
         {
             m_mutex.WaitOne();
-            Module1.linphone_core_enable_video_preview(m_core, 0);
+            NativeMethods.linphone_core_enable_video_preview(m_core, 0);
             m_mutex.ReleaseMutex();
         }
 
@@ -442,7 +442,7 @@ namespace ZenveVel
         {
             m_mutex.WaitOne();
             // The native call returns an int. Only exactly 1 counts as enabled.
-            bool ret = Module1.linphone_core_video_preview_enabled(m_core) == 1;
+            bool ret = NativeMethods.linphone_core_video_preview_enabled(m_core) == 1;
             m_mutex.ReleaseMutex();
             return ret;
         }
@@ -456,7 +456,7 @@ namespace ZenveVel
             // The native list ends with a null pointer, and the loop stops at the first null. The
             // result always has 20 slots. For example, with two devices ret[0] and ret[1] hold
             // names and ret[2] through ret[19] stay null.
-            sbyte** list = Module1.linphone_core_get_video_devices(m_core);
+            sbyte** list = NativeMethods.linphone_core_get_video_devices(m_core);
             int count = 0;
             sbyte* dev = *list;
             string[] ret = new string[20];
@@ -479,9 +479,9 @@ namespace ZenveVel
         {
             // The name is converted before the mutex is taken, so the lock covers only the native
             // call.
-            sbyte* ccls = Module1.toAnsiString(clsid);
+            sbyte* ccls = NativeMethods.toAnsiString(clsid);
             m_mutex.WaitOne();
-            Module1.linphone_core_set_video_device(m_core, ccls);
+            NativeMethods.linphone_core_set_video_device(m_core, ccls);
             m_mutex.ReleaseMutex();
         }
 
@@ -492,7 +492,7 @@ namespace ZenveVel
         public unsafe string getSelectedWebCam()
         {
             // Reads the current device without taking m_mutex.
-            return new string(Module1.linphone_core_get_video_device(m_core));
+            return new string(NativeMethods.linphone_core_get_video_device(m_core));
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace ZenveVel
 
             // Fetches the core's tunnel while holding the mutex. openTunnel then runs with the
             // mutex still held.
-            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            _LinphoneTunnel* linphoneTunnel = NativeMethods.linphone_core_get_tunnel(m_core);
             ret = openTunnel(linphoneTunnel);
             
             m_mutex.ReleaseMutex();
@@ -525,7 +525,7 @@ namespace ZenveVel
             m_mutex.WaitOne();
             bool ret;
 
-            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            _LinphoneTunnel* linphoneTunnel = NativeMethods.linphone_core_get_tunnel(m_core);
             // openProxy may call openTunnel itself. All of it runs under this mutex.
             ret = openProxy(linphoneTunnel);
 
@@ -545,7 +545,7 @@ namespace ZenveVel
             m_mutex.WaitOne();
             bool ret;
 
-            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            _LinphoneTunnel* linphoneTunnel = NativeMethods.linphone_core_get_tunnel(m_core);
             ret = closeTunnel(linphoneTunnel);
 
             m_mutex.ReleaseMutex();
@@ -560,12 +560,12 @@ namespace ZenveVel
         {
             m_mutex.WaitOne();
 
-            _LinphoneTunnel* linphoneTunnel = Module1.linphone_core_get_tunnel(m_core);
+            _LinphoneTunnel* linphoneTunnel = NativeMethods.linphone_core_get_tunnel(m_core);
             // The HTTP proxy is cleared; a running tunnel reconnects without it.
-            Module1.linphone_tunnel_set_http_proxy(linphoneTunnel, null, 0, null, null);
-            if (Module1.linphone_tunnel_enabled(linphoneTunnel) != 0)
+            NativeMethods.linphone_tunnel_set_http_proxy(linphoneTunnel, null, 0, null, null);
+            if (NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 0)
             {
-                Module1.linphone_tunnel_reconnect(linphoneTunnel);
+                NativeMethods.linphone_tunnel_reconnect(linphoneTunnel);
             }
             updateProxy(false);
 
@@ -607,13 +607,13 @@ namespace ZenveVel
             m_mutex.WaitOne();
 
             // Logging is turned off before the core is destroyed.
-            Module1.linphone_core_disable_logs();
+            NativeMethods.linphone_core_disable_logs();
 
             // Zeroing the pointer makes a second call a no-op, and afterwards getLinphoneCore
             // returns zero.
             if (m_core != (_LinphoneCore*)0)
             {
-                Module1.linphone_core_destroy(m_core);
+                NativeMethods.linphone_core_destroy(m_core);
                 m_core = (_LinphoneCore*)0;
             }
 
@@ -810,12 +810,12 @@ namespace ZenveVel
 
             // The identity is parsed and turned back into its URI-only form, which is the key
             // format of m_sipAccountMap.
-            SalAddress* cAddress = Module1.linphone_address_new(Module1.linphone_proxy_config_get_identity(proxyConfig));
-            string cAddress_str = new string(Module1.linphone_address_as_string_uri_only(cAddress));
+            SalAddress* cAddress = NativeMethods.linphone_address_new(NativeMethods.linphone_proxy_config_get_identity(proxyConfig));
+            string cAddress_str = new string(NativeMethods.linphone_address_as_string_uri_only(cAddress));
 
             // The managed string has already copied the text, so the address can be destroyed
             // here.
-            Module1.linphone_address_destroy(cAddress);
+            NativeMethods.linphone_address_destroy(cAddress);
 
             m_sipAccountMap.@lock();
             try
@@ -908,7 +908,7 @@ namespace ZenveVel
             bool ret;
             // Tunnel servers are cleared first. Then every stored account is unregistered and
             // registered again, with its tunnel flag taken from active != 0.
-            Module1.linphone_tunnel_clean_servers(linphoneTunnel);
+            NativeMethods.linphone_tunnel_clean_servers(linphoneTunnel);
             List<SIPAccount> accounts = SIPAccount.getAccounts();
             if (accounts != null)
             {
@@ -922,20 +922,20 @@ namespace ZenveVel
             }
 
             // Disables the tunnel only if the native side reports it enabled.
-            if (Module1.linphone_tunnel_enabled(linphoneTunnel) != 0)
+            if (NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 0)
             {
-                Module1.linphone_tunnel_enable(linphoneTunnel, 0);
+                NativeMethods.linphone_tunnel_enable(linphoneTunnel, 0);
             }
 
             // ret is true when the tunnel ended up off, and the stored tunnel flag follows it. For
             // example, enabled reads 0, so ret is true and tunnel is saved as 0.
-            ret = Module1.linphone_tunnel_enabled(linphoneTunnel) != 1;
+            ret = NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 1;
             Configuration configuration = Configuration.getConfiguration();
             int tunnel = ret ? 0 : 1;
             configuration.tunnel = tunnel;
             configuration.update();
             // Registers are refreshed after the configuration is saved.
-            Module1.linphone_core_refresh_registers(m_core);
+            NativeMethods.linphone_core_refresh_registers(m_core);
             return ret;
         }
 
@@ -948,21 +948,21 @@ namespace ZenveVel
         private protected unsafe bool openTunnel(_LinphoneTunnel* linphoneTunnel)
         {
             bool ret;
-            Module1.linphone_tunnel_clean_servers(linphoneTunnel);
+            NativeMethods.linphone_tunnel_clean_servers(linphoneTunnel);
             SIPAccount active = SIPAccount.getActive();
             if (active != null)
             {
-                _LinphoneTunnelConfig* config = Module1.linphone_tunnel_config_new();
-                Module1.linphone_tunnel_config_set_host(config, Module1.toNativeString(active.domain));
-                Module1.linphone_tunnel_config_set_port(config, 443);
-                Module1.linphone_tunnel_add_server(linphoneTunnel, config);
+                _LinphoneTunnelConfig* config = NativeMethods.linphone_tunnel_config_new();
+                NativeMethods.linphone_tunnel_config_set_host(config, NativeMethods.toNativeString(active.domain));
+                NativeMethods.linphone_tunnel_config_set_port(config, 443);
+                NativeMethods.linphone_tunnel_add_server(linphoneTunnel, config);
             }
             registerAccounts();
 
-            Module1.linphone_tunnel_enable(linphoneTunnel, 1);
-            ret = Module1.linphone_tunnel_enabled(linphoneTunnel) != 0;
+            NativeMethods.linphone_tunnel_enable(linphoneTunnel, 1);
+            ret = NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 0;
             updateTunnel(ret);
-            Module1.linphone_core_refresh_registers(m_core);
+            NativeMethods.linphone_core_refresh_registers(m_core);
             return ret;
         }
 
@@ -994,21 +994,21 @@ namespace ZenveVel
             // non-empty user and password. The host and port are not checked.
             if (inetProxy != null && !String.IsNullOrEmpty(inetProxy.user) && !String.IsNullOrEmpty(inetProxy.password))
             {
-                sbyte* cproxy = Module1.toNativeString(inetProxy.proxy);
+                sbyte* cproxy = NativeMethods.toNativeString(inetProxy.proxy);
                 int port = inetProxy.port;
-                sbyte* cUser = Module1.toNativeString(inetProxy.user);
-                sbyte* cPasswd = Module1.toNativeString(inetProxy.password);
+                sbyte* cUser = NativeMethods.toNativeString(inetProxy.user);
+                sbyte* cPasswd = NativeMethods.toNativeString(inetProxy.password);
                 String adel = "|";
 
                 // Logs host, user and port joined by "|". The password is not included.
                 Console.WriteLine("Proxy Data : " + inetProxy.proxy + adel + inetProxy.user + adel + inetProxy.port);
-                Module1.linphone_tunnel_set_http_proxy(linphoneTunnel, cproxy, port, cUser, cPasswd);
+                NativeMethods.linphone_tunnel_set_http_proxy(linphoneTunnel, cproxy, port, cUser, cPasswd);
                 // An already enabled tunnel is reconnected so it uses the new HTTP proxy.
                 // Otherwise the tunnel is opened.
-                if (Module1.linphone_tunnel_enabled(linphoneTunnel) != 0)
+                if (NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 0)
                 {
                     Console.WriteLine("Tunnel Habilitado, reseteando conexion");
-                    Module1.linphone_tunnel_reconnect(linphoneTunnel);
+                    NativeMethods.linphone_tunnel_reconnect(linphoneTunnel);
                 }
                 else
                 {

@@ -72,9 +72,9 @@ namespace ZenveVel
                     _LinphoneProxyConfig* cfg = m_cfg;
                     if (cfg != null)
                     {
-                        SalAddress* address = Module1.linphone_address_new(Module1.linphone_proxy_config_get_identity(cfg));
-                        m_userName = new string(Module1.linphone_address_get_username(address));
-                        Module1.linphone_address_destroy(address);
+                        SalAddress* address = NativeMethods.linphone_address_new(NativeMethods.linphone_proxy_config_get_identity(cfg));
+                        m_userName = new string(NativeMethods.linphone_address_get_username(address));
+                        NativeMethods.linphone_address_destroy(address);
                     }
                 }
                 return m_userName; 
@@ -101,9 +101,9 @@ namespace ZenveVel
                     _LinphoneProxyConfig* cfg = m_cfg;
                     if (cfg != null)
                     {
-                        SalAddress* address = Module1.linphone_address_new(Module1.linphone_proxy_config_get_identity(cfg));
-                        m_domain = new string(Module1.linphone_address_get_domain(address));
-                        Module1.linphone_address_destroy(address);
+                        SalAddress* address = NativeMethods.linphone_address_new(NativeMethods.linphone_proxy_config_get_identity(cfg));
+                        m_domain = new string(NativeMethods.linphone_address_get_domain(address));
+                        NativeMethods.linphone_address_destroy(address);
                     }
                 }
                 return m_domain; 
@@ -143,9 +143,9 @@ namespace ZenveVel
                     var cfg = m_cfg;
                     if (cfg != null)
                     {
-                        var address = Module1.linphone_address_new(Module1.linphone_proxy_config_get_identity(cfg));
-                        m_sipUri = new string(Module1.linphone_address_as_string_uri_only(address));
-                        Module1.linphone_address_destroy(address);
+                        var address = NativeMethods.linphone_address_new(NativeMethods.linphone_proxy_config_get_identity(cfg));
+                        m_sipUri = new string(NativeMethods.linphone_address_as_string_uri_only(address));
+                        NativeMethods.linphone_address_destroy(address);
                     }
                 }
                 return m_sipUri;
@@ -161,7 +161,7 @@ namespace ZenveVel
                     var cfg = m_cfg;
                     if (cfg != null)
                     {
-                        m_state = (int)Module1.linphone_proxy_config_get_state(cfg);
+                        m_state = (int)NativeMethods.linphone_proxy_config_get_state(cfg);
                     }
                 }
                 return m_state; 
@@ -202,32 +202,32 @@ namespace ZenveVel
 
         private unsafe _LinphoneProxyConfig* createProxyConfig()
         {
-            sbyte* password = Module1.toNativeString(m_password);
-            sbyte* identity = Module1.toNativeString(String.Format("sip:{0}@{1}", this.UserName, this.Domain));
-            sbyte* proxy = Module1.toNativeString(String.Format("sip:{0}", this.Domain));
+            sbyte* password = NativeMethods.toNativeString(m_password);
+            sbyte* identity = NativeMethods.toNativeString(String.Format("sip:{0}@{1}", this.UserName, this.Domain));
+            sbyte* proxy = NativeMethods.toNativeString(String.Format("sip:{0}", this.Domain));
             
-            _LinphoneProxyConfig* cfg = Module1.linphone_proxy_config_new();
+            _LinphoneProxyConfig* cfg = NativeMethods.linphone_proxy_config_new();
 
             _LinphoneAuthInfo* credentials = null;
-            SalAddress* address = Module1.linphone_address_new(identity);
+            SalAddress* address = NativeMethods.linphone_address_new(identity);
             // If the identity does not parse, no credentials are registered and m_sipUri keeps its
             // old value.
             if (address != null)
             {
-                credentials = Module1.linphone_auth_info_new(Module1.linphone_address_get_username(address), 
-                    null, password, null, null, Module1.linphone_address_get_domain(address));
+                credentials = NativeMethods.linphone_auth_info_new(NativeMethods.linphone_address_get_username(address), 
+                    null, password, null, null, NativeMethods.linphone_address_get_domain(address));
 
-                Module1.linphone_core_add_auth_info(m_prinelioCore.getLinphoneCore(), credentials);
-                m_sipUri = new string(Module1.linphone_address_as_string_uri_only(address));
+                NativeMethods.linphone_core_add_auth_info(m_prinelioCore.getLinphoneCore(), credentials);
+                m_sipUri = new string(NativeMethods.linphone_address_as_string_uri_only(address));
             }
 
-            Module1.linphone_address_destroy(address);
-            Module1.linphone_auth_info_destroy(credentials);
+            NativeMethods.linphone_address_destroy(address);
+            NativeMethods.linphone_auth_info_destroy(credentials);
 
-            Module1.linphone_proxy_config_set_identity(cfg, identity);
-            Module1.linphone_proxy_config_set_server_addr(cfg, proxy);
+            NativeMethods.linphone_proxy_config_set_identity(cfg, identity);
+            NativeMethods.linphone_proxy_config_set_server_addr(cfg, proxy);
             // Registration expires after 900 seconds, so the core re-registers on that cycle.
-            Module1.linphone_proxy_config_set_expires(cfg, (int)900);
+            NativeMethods.linphone_proxy_config_set_expires(cfg, (int)900);
 
             return cfg;
         }
@@ -298,7 +298,7 @@ namespace ZenveVel
             // The core change, the accounts' flags and the database flag are made under one lock.
             // The change event is raised only after the lock is released.
             m_prinelioCore.@lock();
-            Module1.linphone_core_set_default_proxy(m_prinelioCore.getLinphoneCore(), m_cfg);
+            NativeMethods.linphone_core_set_default_proxy(m_prinelioCore.getLinphoneCore(), m_cfg);
             foreach (PrinelioSipAccount other in m_prinelioCore.getAccounts())
                 other.m_isDefault = false;
             m_isDefault = true;
@@ -325,18 +325,18 @@ namespace ZenveVel
             m_prinelioCore.addSipAccount(this);
             // Settings are applied only when the account is not yet registered. Changes sit
             // between edit and done so the core applies them together.
-            if (Module1.linphone_proxy_config_is_registered(m_cfg) == 0)
+            if (NativeMethods.linphone_proxy_config_is_registered(m_cfg) == 0)
             {
-                Module1.linphone_proxy_config_edit(m_cfg);
-                Module1.linphone_proxy_config_enable_register(m_cfg, 1);
-                Module1.linphone_proxy_config_enable_publish(m_cfg, 1);
-                Module1.linphone_proxy_config_set_dial_escape_plus(m_cfg, 1);
-                Module1.linphone_core_add_proxy_config(m_prinelioCore.getLinphoneCore(), m_cfg);
+                NativeMethods.linphone_proxy_config_edit(m_cfg);
+                NativeMethods.linphone_proxy_config_enable_register(m_cfg, 1);
+                NativeMethods.linphone_proxy_config_enable_publish(m_cfg, 1);
+                NativeMethods.linphone_proxy_config_set_dial_escape_plus(m_cfg, 1);
+                NativeMethods.linphone_core_add_proxy_config(m_prinelioCore.getLinphoneCore(), m_cfg);
                 if (IsDefault)
                 {
-                    Module1.linphone_core_set_default_proxy(m_prinelioCore.getLinphoneCore(), m_cfg);
+                    NativeMethods.linphone_core_set_default_proxy(m_prinelioCore.getLinphoneCore(), m_cfg);
                 }
-                Module1.linphone_proxy_config_done(m_cfg);
+                NativeMethods.linphone_proxy_config_done(m_cfg);
             }
             m_prinelioCore.unlock();
         }
@@ -348,11 +348,11 @@ namespace ZenveVel
         {
             m_prinelioCore.@lock();
             // Registration is turned off, but the proxy config stays in the core.
-            if (Module1.linphone_proxy_config_is_registered(m_cfg) != 0)
+            if (NativeMethods.linphone_proxy_config_is_registered(m_cfg) != 0)
             {
-                Module1.linphone_proxy_config_edit(m_cfg);
-                Module1.linphone_proxy_config_enable_register(m_cfg, 0);
-                Module1.linphone_proxy_config_done(m_cfg);
+                NativeMethods.linphone_proxy_config_edit(m_cfg);
+                NativeMethods.linphone_proxy_config_enable_register(m_cfg, 0);
+                NativeMethods.linphone_proxy_config_done(m_cfg);
             }
             m_prinelioCore.unlock();
         }
@@ -377,7 +377,7 @@ namespace ZenveVel
         {
             // From here on, m_cfg is the config instance the core reports.
             m_cfg = proxyCfg;
-            var state = Module1.linphone_proxy_config_get_state(proxyCfg);
+            var state = NativeMethods.linphone_proxy_config_get_state(proxyCfg);
             Console.WriteLine("Register State: " + (int)state);
             switch ((int)state)
             {
@@ -409,7 +409,7 @@ namespace ZenveVel
                         // Rejected new credentials are dropped from the core. SipAccount still
                         // returns the URI cached in createProxyConfig, because m_isAutoUpdatable
                         // is not yet true.
-                        Module1.linphone_core_remove_proxy_config(m_prinelioCore.getLinphoneCore(), m_cfg);
+                        NativeMethods.linphone_core_remove_proxy_config(m_prinelioCore.getLinphoneCore(), m_cfg);
                         m_prinelioCore.removeSipAccount(SipAccount);
                     }
                     m_isAutoUpdatable = true;

@@ -15,7 +15,7 @@ namespace ZenveVel
                     // Locking keeps this call from overlapping other holders of the engine lock;
                     // unlocking before the sleep frees it during the pause.
                     inst.@lock();
-                    Module1.linphone_core_iterate(inst.getLinphoneCore());
+                    NativeMethods.linphone_core_iterate(inst.getLinphoneCore());
                     inst.unlock();
                     // 30 ms caps the loop near 33 iterations a second.
                     Thread.Sleep(30);

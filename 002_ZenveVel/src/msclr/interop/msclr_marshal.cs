@@ -69,7 +69,7 @@ namespace msclr.interop
         /// </summary>
         private void release_native()
         {
-            Module1.freeNativeString(_ptr);
+            NativeMethods.freeNativeString(_ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -77,7 +77,7 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                Module1.freeNativeString(_ptr);
+                NativeMethods.freeNativeString(_ptr);
             }
             else
             {

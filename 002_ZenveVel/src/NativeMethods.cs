@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using ZenveVel;
 
-internal unsafe partial class Module1
+internal unsafe partial class NativeMethods
 {
     private const string LinphoneLibrary = "liblinphone-5.dll";
 
