@@ -25,8 +25,8 @@ namespace ZenveVel
         #region Atributos
 
         /// <summary>
-        /// Native core handle. It is zero after construction and after ErraEliminacionLibreria, and
-        /// that zero check is what keeps the core from being destroyed twice.
+        /// Native core handle. It is zero after construction and after EjecutarEliminacionLibreria,
+        /// and that zero check is what keeps the core from being destroyed twice.
         /// </summary>
         private unsafe _LinphoneCore* m_core;
 
@@ -595,14 +595,14 @@ namespace ZenveVel
         {
             // The stop flag is cleared before the core is destroyed.
             m_running = false; // Avisa al runloop que corte
-            ErraEliminacionLibreria(); // Borra la libreria y sus bloqueos
+            EjecutarEliminacionLibreria(); // Borra la libreria y sus bloqueos
         }
 
         /// <summary>
         /// Destroys the linphone core.
         /// </summary>
         /// <returns></returns>
-        private unsafe void ErraEliminacionLibreria()
+        private unsafe void EjecutarEliminacionLibreria()
         {
             m_mutex.WaitOne();
 
@@ -635,7 +635,7 @@ namespace ZenveVel
             }
             else
             {
-                ErraEliminacionLibreria();
+                EjecutarEliminacionLibreria();
             }
         }
 
