@@ -804,7 +804,7 @@ namespace ZenveVel
             return m_running;
         }
 
-        unsafe internal void throwSipRegisterEvent(_LinphoneProxyConfig* proxyConfig, string state)
+        unsafe internal void throwSipRegisterEvent(_LinphoneProxyConfig* proxyConfig, string message)
         {
             PrinelioSipAccount account = null;
 
@@ -834,7 +834,7 @@ namespace ZenveVel
             // matching account are ignored.
             if (account != null)
             {
-                account.throwSipRegisterEvent(proxyConfig, state);
+                account.throwSipRegisterEvent(proxyConfig, message);
             }
         }
 
@@ -907,15 +907,15 @@ namespace ZenveVel
         {
             bool ret;
             // Tunnel servers are cleared first. Then every stored account is unregistered and
-            // registered again, with its tunnel flag taken from active != 0.
+            // registered again, with its default flag taken from active != 0.
             NativeMethods.linphone_tunnel_clean_servers(linphoneTunnel);
             List<SIPAccount> accounts = SIPAccount.getAccounts();
             if (accounts != null)
             {
                 foreach (SIPAccount account in accounts)
                 {
-                    bool sipTunnel = account.active != 0;
-                    PrinelioSipAccount sipAccount = new PrinelioSipAccount(account.user, account.password, account.domain, sipTunnel);
+                    bool isDefault = account.active != 0;
+                    PrinelioSipAccount sipAccount = new PrinelioSipAccount(account.user, account.password, account.domain, isDefault);
                     sipAccount.doUnregister();
                     sipAccount.doRegister();
                 }
