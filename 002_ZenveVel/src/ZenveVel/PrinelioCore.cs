@@ -258,11 +258,11 @@ namespace ZenveVel
             initLinphoneCore();
 
             // the run loop
-            Thread m_runLoop = new Thread(PrinelioRunLoop.iterate);
-            m_runLoop.Name = "PrinelioRunLoop";
+            Thread runLoop = new Thread(PrinelioRunLoop.iterate);
+            runLoop.Name = "PrinelioRunLoop";
             // A Thread is a foreground thread by default, so the process stays alive while this
             // loop runs.
-            m_runLoop.Start(this);
+            runLoop.Start(this);
         }
 
         /// <summary>
@@ -309,8 +309,8 @@ namespace ZenveVel
         public unsafe void setRing(String ring)
         {
             m_mutex.WaitOne();
-            sbyte* fring = NativeMethods.toNativeString(ring);
-            NativeMethods.linphone_core_set_ring(m_core, fring);
+            sbyte* cRing = NativeMethods.toNativeString(ring);
+            NativeMethods.linphone_core_set_ring(m_core, cRing);
             m_mutex.ReleaseMutex();
         }
 
@@ -326,8 +326,8 @@ namespace ZenveVel
         public unsafe void setRingback(String ringBack)
         {
             m_mutex.WaitOne();
-            sbyte* fringBack = NativeMethods.toNativeString(ringBack);
-            NativeMethods.linphone_core_set_ringback(m_core, fringBack);
+            sbyte* cRingBack = NativeMethods.toNativeString(ringBack);
+            NativeMethods.linphone_core_set_ringback(m_core, cRingBack);
             m_mutex.ReleaseMutex();
         }
 
@@ -998,10 +998,10 @@ namespace ZenveVel
                 int port = inetProxy.port;
                 sbyte* cUser = NativeMethods.toNativeString(inetProxy.user);
                 sbyte* cPasswd = NativeMethods.toNativeString(inetProxy.password);
-                String adel = "|";
+                String separator = "|";
 
                 // Logs host, user and port joined by "|". The password is not included.
-                Console.WriteLine("Proxy Data : " + inetProxy.proxy + adel + inetProxy.user + adel + inetProxy.port);
+                Console.WriteLine("Proxy Data : " + inetProxy.proxy + separator + inetProxy.user + separator + inetProxy.port);
                 NativeMethods.linphone_tunnel_set_http_proxy(linphoneTunnel, cproxy, port, cUser, cPasswd);
                 // An already enabled tunnel is reconnected so it uses the new HTTP proxy.
                 // Otherwise the tunnel is opened.
