@@ -123,7 +123,7 @@ namespace ZenveVel
             // The tone is sent to the remote side first and then played locally for 100 ms as
             // keypad feedback.
             NativeMethods.linphone_core_send_dtmf(NativeMethods.linphone_call_get_core(m_call), code);
-            NativeMethods.linphone_core_play_dtmf(NativeMethods.linphone_call_get_core(m_call), code, (int)100);
+            NativeMethods.linphone_core_play_dtmf(NativeMethods.linphone_call_get_core(m_call), code, 100);
             PrinelioCore.getInstance().unlock();
         }
 

@@ -460,7 +460,7 @@ namespace ZenveVel
             int count = 0;
             sbyte* dev = *list;
             string[] ret = new string[20];
-            while (dev != (void *)0)
+            while (dev != null)
             {
                 ret[count] = new string(dev);
                 count++;
@@ -580,7 +580,7 @@ namespace ZenveVel
         internal unsafe PrinelioCore()
         {
             // The core stays zero until initialize creates it.
-            m_core = (_LinphoneCore*)0;
+            m_core = null;
             m_mutex = new Mutex();
             m_running = true;
             m_callsMap = new LockableSortedList();
@@ -611,10 +611,10 @@ namespace ZenveVel
 
             // Zeroing the pointer makes a second call a no-op, and afterwards getLinphoneCore
             // returns zero.
-            if (m_core != (_LinphoneCore*)0)
+            if (m_core != null)
             {
                 NativeMethods.linphone_core_destroy(m_core);
-                m_core = (_LinphoneCore*)0;
+                m_core = null;
             }
 
             m_mutex.ReleaseMutex();

@@ -227,7 +227,7 @@ namespace ZenveVel
             NativeMethods.linphone_proxy_config_set_identity(cfg, identity);
             NativeMethods.linphone_proxy_config_set_server_addr(cfg, proxy);
             // Registration expires after 900 seconds, so the core re-registers on that cycle.
-            NativeMethods.linphone_proxy_config_set_expires(cfg, (int)900);
+            NativeMethods.linphone_proxy_config_set_expires(cfg, 900);
 
             return cfg;
         }
@@ -379,9 +379,9 @@ namespace ZenveVel
             m_cfg = proxyCfg;
             var state = NativeMethods.linphone_proxy_config_get_state(proxyCfg);
             Console.WriteLine("Register State: " + (int)state);
-            switch ((int)state)
+            switch (state)
             {
-                case (int)_LinphoneRegistrationState.LinphoneRegistrationOk:
+                case _LinphoneRegistrationState.LinphoneRegistrationOk:
                     if (m_isFirstTime)
                     {
                         SIPAccount account = SIPAccount.getAccount(UserName, Domain);
@@ -403,7 +403,7 @@ namespace ZenveVel
                     }
                     m_isAutoUpdatable = true;
                     break;
-                case (int)_LinphoneRegistrationState.LinphoneRegistrationFailed:
+                case _LinphoneRegistrationState.LinphoneRegistrationFailed:
                     if (m_isFirstTime)
                     {
                         // Rejected new credentials are dropped from the core. SipAccount still
