@@ -152,9 +152,7 @@ namespace ZenveVel
 
         public float getCurrentVolume()
         {
-            float currValue = NativeMethods.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
-
-            return currValue;
+            return NativeMethods.linphone_core_get_playback_gain_db(this.getPrinelioCore().getLinphoneCore());
         }
 
         public void mute()
@@ -214,7 +212,7 @@ namespace ZenveVel
         {
             unsafe
             {
-                return NativeMethods.linphone_call_params_video_enabled(NativeMethods.linphone_call_get_current_params(m_call)) == 0x01 ? true : false;
+                return NativeMethods.linphone_call_params_video_enabled(NativeMethods.linphone_call_get_current_params(m_call)) == 0x01;
             }
         }
 
@@ -222,7 +220,7 @@ namespace ZenveVel
         {
             m_call = call;
             // The call direction is fixed here. Only incoming calls may be accepted or rejected.
-            m_isCallIncoming = NativeMethods.linphone_call_get_dir(call) == _LinphoneCallDir.LinphoneCallIncoming ? true : false;
+            m_isCallIncoming = NativeMethods.linphone_call_get_dir(call) == _LinphoneCallDir.LinphoneCallIncoming;
         }
 
         protected virtual void Dispose(bool disposing)
@@ -331,8 +329,7 @@ namespace ZenveVel
 
         internal unsafe float getQuality()
         {
-            float quality = NativeMethods.linphone_call_get_current_quality(m_call);
-            return quality;
+            return NativeMethods.linphone_call_get_current_quality(m_call);
         }
 
         internal bool isCallIncoming()

@@ -931,8 +931,7 @@ namespace ZenveVel
             // example, enabled reads 0, so ret is true and tunnel is saved as 0.
             ret = NativeMethods.linphone_tunnel_enabled(linphoneTunnel) != 1;
             Configuration configuration = Configuration.getConfiguration();
-            int tunnel = ret ? 0 : 1;
-            configuration.tunnel = tunnel;
+            configuration.tunnel = ret ? 0 : 1;
             configuration.update();
             // Registers are refreshed after the configuration is saved.
             NativeMethods.linphone_core_refresh_registers(m_core);
@@ -1029,8 +1028,7 @@ namespace ZenveVel
         {
             Configuration configuration = Configuration.getConfiguration();
             // The configuration stores the flag as an int, 1 for true and 0 for false.
-            int nTunnel = (tunnel ? 1 : 0);
-            configuration.tunnel = nTunnel;
+            configuration.tunnel = tunnel ? 1 : 0;
             configuration.update();
         }
 
@@ -1038,8 +1036,7 @@ namespace ZenveVel
         {
             Configuration configuration = Configuration.getConfiguration();
             // Same encoding as updateTunnel: 1 for true and 0 for false.
-            int nProxy = (proxy ? 1 : 0);
-            configuration.iproxy = nProxy;
+            configuration.iproxy = proxy ? 1 : 0;
             configuration.update();
         }
 

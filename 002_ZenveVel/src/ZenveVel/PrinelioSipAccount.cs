@@ -237,7 +237,7 @@ namespace ZenveVel
         {
             SIPAccount account = SIPAccount.getAccount(UserName, Domain);
             // An account counts as new when no row exists or its id is 0.
-            m_isFirstTime = (account != null && account.id != 0) ? false : true;
+            m_isFirstTime = account == null || account.id == 0;
 
             if (account != null)
             {
@@ -252,7 +252,7 @@ namespace ZenveVel
                     m_proxy = account.proxy;
                     m_sipPhoneNumber = account.phone;
                     m_label = account.label;
-                    m_isDefault = account.active == 0 ? false : true;
+                    m_isDefault = account.active != 0;
                 }
             }
             
