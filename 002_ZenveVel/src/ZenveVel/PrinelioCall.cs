@@ -170,11 +170,11 @@ namespace ZenveVel
             }
         }
 
-        public void setVideoStreamControl(uint windows)
+        public void setVideoStreamControl(uint windowId)
         {
             unsafe
             {
-                NativeMethods.linphone_core_set_native_video_window_id(PrinelioCore.getInstance().getLinphoneCore(), windows);
+                NativeMethods.linphone_core_set_native_video_window_id(PrinelioCore.getInstance().getLinphoneCore(), windowId);
             }
         }
 
