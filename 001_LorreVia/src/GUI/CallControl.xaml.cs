@@ -530,7 +530,7 @@ namespace LorreVia.GUI
             volumeSlide1.SetMuted();
         }
 
-        private void image3_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void imgKeyPad_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DialerShowed = !DialerShowed;
         }
@@ -605,7 +605,7 @@ namespace LorreVia.GUI
             VideoHost.Child = videoControl;
         }
 
-        private void image2_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void imgVideoCall_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
 
             // The current video state is read from the call, not from isVideoEnable, so the button

@@ -238,7 +238,7 @@ namespace LorreVia.GUI {
         /// before opening so the popup survives this click, and leaving the image clears it so the
         /// next outside click closes the popup.
         /// </summary>
-        private void image1_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void imgLog_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             if (!uniqueAccount)
             {
