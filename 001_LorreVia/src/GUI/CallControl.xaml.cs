@@ -29,17 +29,17 @@ namespace LorreVia.GUI
         public event HideHandler Hide;
 
         private bool _DialerShowed;
-        private bool _CallHolded;
+        private bool _CallMuted;
         /// <summary>
         /// Setting this also mutes or unmutes the current call, so it must not be set before
         /// currentCall is assigned.
         /// </summary>
-        public bool CallHolded
+        public bool CallMuted
         {
-            get { return _CallHolded; }
+            get { return _CallMuted; }
             set
             {
-                _CallHolded = value;
+                _CallMuted = value;
                 if (value)
                 {
                     Library.switchImage(imgMuted, "silencio_on.png");
@@ -163,7 +163,7 @@ namespace LorreVia.GUI
             timer.Stop();
             currentCall = call;
             DialerShowed = false;
-            CallHolded = false;
+            CallMuted = false;
             Contact temp = new Contact();
             txtId.Text = call.getRemoteAddress();
             string sx;
@@ -594,7 +594,7 @@ namespace LorreVia.GUI
 
         private void imgMuted_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            CallHolded = !CallHolded;
+            CallMuted = !CallMuted;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
