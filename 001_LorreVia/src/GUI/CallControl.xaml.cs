@@ -164,32 +164,31 @@ namespace LorreVia.GUI
             currentCall = call;
             DialerShowed = false;
             CallMuted = false;
-            Contact temp = new Contact();
             txtId.Text = call.getRemoteAddress();
-            string sx;
+            string number;
 
             // Only the last 10 characters of the remote address are used for the contact lookup,
             // e.g. "+525512345678" is looked up as "5512345678".
             if (txtId.Text.Length <= 10)
-                sx = txtId.Text;
+                number = txtId.Text;
             else
-                sx = txtId.Text.Substring(txtId.Text.Length - 10);
+                number = txtId.Text.Substring(txtId.Text.Length - 10);
 
 
 
-            List<Phone> telefonos = Phone.getPhones(sx);
-            Contact temp1;
+            List<Phone> telefonos = Phone.getPhones(number);
+            Contact contact;
 
             // Every phone linked to an existing contact overwrites the name, so when several match,
             // the last one in the list is shown. If none links to an existing contact, the remote
             // address stays.
-            foreach (Phone a in telefonos)
+            foreach (Phone phone in telefonos)
             {
-                if (a.contact > 0)
+                if (phone.contact > 0)
                 {
-                    temp1 = Contact.getContact(a.contact);
-                    if (temp1 != null)
-                        txtId.Text = temp1.fullname;
+                    contact = Contact.getContact(phone.contact);
+                    if (contact != null)
+                        txtId.Text = contact.fullname;
 
                 }
 
