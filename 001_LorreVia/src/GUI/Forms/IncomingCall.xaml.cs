@@ -48,18 +48,18 @@ namespace LorreVia.GUI.Forms
                     this.txtName.Text = rcUser;
                     _call.setUserPhone(rcUser);
 
-                    List<Phone> llst;
-                    llst = Phone.getPhones(rcUser);
-                    if (llst.Count > 0)
+                    List<Phone> phones;
+                    phones = Phone.getPhones(rcUser);
+                    if (phones.Count > 0)
                     {
                         // Only the first match is used, and only if it is linked to a contact that
                         // still exists.
-                        if (llst[0] != null && llst[0].contact > 0)
+                        if (phones[0] != null && phones[0].contact > 0)
                         {
-                            Contact tmpC;
-                            tmpC = Contact.getContact(llst[0].contact);
-                            if (tmpC != null)
-                                this.txtName.Text = tmpC.fullname;
+                            Contact contact;
+                            contact = Contact.getContact(phones[0].contact);
+                            if (contact != null)
+                                this.txtName.Text = contact.fullname;
                         }
                     }
                 }
@@ -75,10 +75,10 @@ namespace LorreVia.GUI.Forms
                         _call.setUserPhone(ph.phone);
                         if (ph.contact > 0)
                         {
-                            Contact tnp = Contact.getContact(ph.contact);
-                            if (tnp != null)
+                            Contact contact = Contact.getContact(ph.contact);
+                            if (contact != null)
                             {
-                                this.txtName.Text = tnp.fullname;
+                                this.txtName.Text = contact.fullname;
                                 _call.setUserName(this.txtName.Text);
                             }
                         }
