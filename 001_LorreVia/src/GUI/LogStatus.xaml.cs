@@ -135,13 +135,13 @@ namespace LorreVia.GUI {
                 return;
             }
 
-            var var = Braletor.SQLite.LorreVia.SIPAccount.getAccount(updatedAccount.UserName, updatedAccount.Domain);
-            if (var == null)
+            var accountDB = Braletor.SQLite.LorreVia.SIPAccount.getAccount(updatedAccount.UserName, updatedAccount.Domain);
+            if (accountDB == null)
                 return;
-            setSignalStatus(signal, var.canReceive);
+            setSignalStatus(signal, accountDB.canReceive);
             // A line marked as not able to receive is unregistered once it reaches OK, which later
             // leads to the CLEARED state handled in setSignalStatus.
-            if (signal == SignalStatus.OK && var.canReceive == 0)
+            if (signal == SignalStatus.OK && accountDB.canReceive == 0)
             {
                 updatedAccount.doUnregister();
             }
