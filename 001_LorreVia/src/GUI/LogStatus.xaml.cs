@@ -25,16 +25,17 @@ namespace LorreVia.GUI {
         // Create a trivial delegate
         public delegate void LineChangedHandler();
         // Actual event holder
-        private LineChangedHandler bp = null;
+        private LineChangedHandler lineChanged = null;
 
         /// <summary>
-        /// Subscribers are combined into a single delegate field that bp() invokes directly.
+        /// Subscribers are combined into a single delegate field that lineChanged() invokes
+        /// directly.
         /// </summary>
         public event LineChangedHandler LineChanged
         {
             // Note: I'm not worried about thread safety in this code
-            add { bp = (LineChangedHandler)Delegate.Combine(bp, value); }
-            remove { bp = (LineChangedHandler)Delegate.Remove(bp, value); }
+            add { lineChanged = (LineChangedHandler)Delegate.Combine(lineChanged, value); }
+            remove { lineChanged = (LineChangedHandler)Delegate.Remove(lineChanged, value); }
         }
 
         #pragma warning restore 169
@@ -228,9 +229,9 @@ namespace LorreVia.GUI {
                 }
             }
             this.CanReceive = accountDB.canReceive == 1 ? true : false;
-            // bp is null when no handler has subscribed to LineChanged, so this call needs at
-            // least one subscriber.
-            bp();
+            // lineChanged is null when no handler has subscribed to LineChanged, so this call needs
+            // at least one subscriber.
+            lineChanged();
         }
 
         /// <summary>
