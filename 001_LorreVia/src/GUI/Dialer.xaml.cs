@@ -502,11 +502,11 @@ namespace LorreVia.GUI
             if (Validations())
             {
                 Library.switchImage(imgNewContact, "b_save_off.png");
-                String dtmf = txtNumber.Text;
-                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(dtmf);
+                String number = txtNumber.Text;
+                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(number);
                 int type = 0;
                 if (phoneSerie != null) type = phoneSerie.type;
-                AddContact(dtmf, type, false);
+                AddContact(number, type, false);
             }
         }
 
@@ -528,11 +528,11 @@ namespace LorreVia.GUI
                 // Also resets the new-contact button image, which this handler otherwise leaves
                 // unchanged.
                 Library.switchImage(imgNewContact, "b_save_off.png");
-                String dtmf = txtNumber.Text;
-                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(dtmf);
+                String number = txtNumber.Text;
+                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(number);
                 int type = 0;
                 if (phoneSerie != null) type = phoneSerie.type;
-                AddContact(dtmf, type, true);
+                AddContact(number, type, true);
             }
         }
 
