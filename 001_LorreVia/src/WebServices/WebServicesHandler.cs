@@ -385,7 +385,7 @@ namespace LorreVia.WebServices
             int nextread = 0;
             bool readjson = false;
             bool readString = false;
-            bool readKey = true;
+            bool readValue = true;
             // Read returns -1 at end of input, which ends the loop. A list with no closing '"]'
             // still returns the entries stored so far.
             while (nextread >= 0)
@@ -409,7 +409,7 @@ namespace LorreVia.WebServices
                                     sipUsers.Add(strKey.ToString(), strValue.ToString());
                                 strKey.Clear();
                                 strValue.Clear();
-                                readKey = true;
+                                readValue = true;
                                 continue;
                             }
                             else if ((char)nextread == ']')
@@ -418,20 +418,20 @@ namespace LorreVia.WebServices
                                     sipUsers.Add(strKey.ToString(), strValue.ToString());
                                 strKey.Clear();
                                 strValue.Clear();
-                                readKey = false;
+                                readValue = false;
                                 readjson = false;
                                 break;
                             }
                             continue;
                         }
-                        // While readKey is true, characters go to strValue, and the part after '|'
+                        // While readValue is true, characters go to strValue, and the part after '|'
                         // goes to strKey. A string with no '|' is stored under the key "".
-                        if (readKey && (char)nextread == '|')
+                        if (readValue && (char)nextread == '|')
                         {
                             nextread = strReader.Read(); //LEAVE THE CHAR |
-                            readKey = false;
+                            readValue = false;
                         }
-                        if (readKey)
+                        if (readValue)
                             strValue.Append((char)nextread);
                         else
                             strKey.Append((char)nextread);
