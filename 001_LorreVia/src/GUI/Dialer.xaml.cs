@@ -272,8 +272,8 @@ namespace LorreVia.GUI
             // until Shift is released.
             if ((Keyboard.Modifiers & System.Windows.Input.ModifierKeys.Shift) == System.Windows.Input.ModifierKeys.Shift)
             {
-                // Shift+8 and a key whose hash code is 141 both produce '*'.
-                if (key == Key.D8 || key.GetHashCode().CompareTo(141)==0)
+                // Shift+8 and Shift+OemPlus both produce '*'.
+                if (key == Key.D8 || key == Key.OemPlus)
                 {
                     ret = '*';
                     KeyPadPressed("*");
