@@ -20,11 +20,11 @@ namespace LorreVia.GUI
             set
             {
                 // A dir of 1 is an incoming call; any other value is shown as outgoing.
-                if (value == 1)
+                if (value == (int)Call.Direction.Incoming)
                 {
                     // A nonzero status marks a call that did not connect: incoming ones get the
                     // missed icon, and both show zero length.
-                    if (this.call.status != 0)
+                    if (this.call.status != (int)Call.Status.Success)
                     {
                         Library.switchImage(this.imgOutIn, "lost_call.png");
                         this.txtCallLenght.Text = "0 seg.";
@@ -38,7 +38,7 @@ namespace LorreVia.GUI
                 }
                 else
                 {
-                    if (this.call.status != 0)
+                    if (this.call.status != (int)Call.Status.Success)
                     {
                         this.txtCallLenght.Text = "0 seg.";
                     }
