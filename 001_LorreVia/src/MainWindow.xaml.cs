@@ -146,10 +146,10 @@ namespace LorreVia
         {
             // SystemEvents raises this on a system thread, so the handler re-enters itself on the
             // UI dispatcher before touching the window.
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.SystemEvents_PowerModeChanged(sender, e);
-            }))); return; }
+            })); return; }
             // On resume the window closes with RestartApp set; whatever reads that flag after the
             // window closes is what starts the app again, so the SIP core is rebuilt instead of
             // reused after sleep.
@@ -279,10 +279,10 @@ namespace LorreVia
             PrinelioCall call = (PrinelioCall)value;
             // The core raises incoming calls off the UI thread; the call is marshalled before any
             // window is created.
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.onIncomingCall(value);
-            }))); return; }
+            })); return; }
 
             IncomingCall incoming = new IncomingCall();
             incoming.Call = call;
@@ -295,10 +295,10 @@ namespace LorreVia
 
         void incoming_CallAcepted(PrinelioCall call)
         {
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.incoming_CallAcepted(call);
-            }))); return; }
+            })); return; }
             ctrlRightPanel.ShowCallControl(call, true);
             ShowRightPanel();
         }
@@ -306,10 +306,10 @@ namespace LorreVia
 
         private void leftBar1_OptionClick(LeftBar.Option o)
         {
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.leftBar1_OptionClick(o);
-            }))); return; }
+            })); return; }
             // While no line is connected the left bar does nothing, so the user cannot reach
             // dialer or lists.
             if (!GlobalProperties.NoLinesConnected)
@@ -353,10 +353,10 @@ namespace LorreVia
         }
         private void ShowRightPanel()
         {
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.ShowRightPanel();
-            }))); return; }
+            })); return; }
 
             // Widening happens only when the window is still narrow; if it is already wider (for
             // example 807 for video) it is left alone.
@@ -378,10 +378,10 @@ namespace LorreVia
         }
         private void HideRightPanel()
         {
-            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (System.Delegate)(new Action(delegate
+            if (!APP.Dispatcher.CheckAccess()) { APP.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
             {
                 this.HideRightPanel();
-            }))); return; }
+            })); return; }
             // During a call the right panel holds the call control, so it is neither reset nor
             // collapsed.
             if (!GlobalProperties.OnCall)
