@@ -218,7 +218,7 @@ namespace LorreVia.GUI {
                 {
                     // Compares references, so only the menu item holding this same SIPAccount
                     // instance becomes the default.
-                    if((object)(element as LogItem).account == (object)accountDB)
+                    if((element as LogItem).account == accountDB)
                     {
                         (element as LogItem).IsDefault = true;
                     }
