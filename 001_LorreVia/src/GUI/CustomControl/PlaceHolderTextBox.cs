@@ -52,7 +52,6 @@ namespace LorreVia.GUI.CustomControl
         
         private void SetTextOnGotFocus(object sender, RoutedEventArgs args)
         {
-            var tb = (PlaceHolderTextBox) sender;
             if (IsDefaultText()) InitializeForTextEntry();
         }
 
