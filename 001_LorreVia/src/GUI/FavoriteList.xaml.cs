@@ -31,15 +31,15 @@ namespace LorreVia.GUI
         {
             lblMessage.Content = "Cargando lista...";
             grMessage.Visibility = Visibility.Visible;
-            SmartList sms = SmartList.getSmartList(60, 2, 50);
+            SmartList smartList = SmartList.getSmartList(60, 2, 50);
             // Cleared before filling, so calling this again does not duplicate entries.
             listContacts.Clear();
 
-            List<SmartData> calls = sms.favourites;
-            if (calls.Count > 0)
+            List<SmartData> favourites = smartList.favourites;
+            if (favourites.Count > 0)
             {
                 grMessage.Visibility = Visibility.Hidden;
-                foreach (Braletor.SQLite.LorreVia.SmartData o in calls)
+                foreach (Braletor.SQLite.LorreVia.SmartData o in favourites)
                 {
                     RecentItem item = new RecentItem(o);
 
