@@ -297,13 +297,13 @@ namespace LorreVia.GUI.Forms
                     // the first other account before this one is unregistered and removed.
                     if (selectedLine.account.active == 1)
                     {
-                        IList<object> l = core.getAccounts();
-                        foreach (object item in l)
+                        IList<object> accounts = core.getAccounts();
+                        foreach (object item in accounts)
                         {
-                            PrinelioSipAccount c = item as PrinelioSipAccount;
-                            if (c.UserName != selectedLine.account.user || c.Domain != selectedLine.account.domain)
+                            PrinelioSipAccount current = item as PrinelioSipAccount;
+                            if (current.UserName != selectedLine.account.user || current.Domain != selectedLine.account.domain)
                             {
-                                c.setDefaultProxy();
+                                current.setDefaultProxy();
                                 break;
                             }
                         }
