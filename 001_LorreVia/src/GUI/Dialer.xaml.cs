@@ -429,8 +429,7 @@ namespace LorreVia.GUI
                 case Key.NumPad0:
                     Library.switchImage(img0, "keypad_0_off.png");
                     break;
-                // OemPlus clears the asterisk image, although KeyPressedDown maps OemPlus to '+',
-                // not '*'.
+                // OemPlus clears the asterisk image, which Shift+OemPlus lights in KeyPressedDown.
                 case Key.Multiply:
                 case Key.OemPlus:
                     Library.switchImage(imgAsterisk, "keypad_asterisk_off.png");

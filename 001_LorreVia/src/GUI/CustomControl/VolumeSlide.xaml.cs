@@ -9,11 +9,11 @@ namespace LorreVia.GUI.CustomControl
     public partial class VolumeSlide : UserControl
     {
         /// <summary>
-        /// Raised from the Value setter when a change lowers the volume, once per change.
+        /// Raised from the Value setter when a change raises the volume, once per change.
         /// </summary>
         public delegate void ValueIncrementHandler();
         /// <summary>
-        /// Raised from the Value setter when a change raises the volume, once per change.
+        /// Raised from the Value setter when a change lowers the volume, once per change.
         /// </summary>
         public delegate void ValueDecrementHandler();
 
