@@ -29,17 +29,17 @@ namespace LorreVia.GUI
         public event HideHandler Hide;
 
         private bool _DialerShowed;
-        private bool _CallHolded;
+        private bool _CallMuted;
         /// <summary>
         /// Setting this also mutes or unmutes the current call, so it must not be set before
         /// currentCall is assigned.
         /// </summary>
-        public bool CallHolded
+        public bool CallMuted
         {
-            get { return _CallHolded; }
+            get { return _CallMuted; }
             set
             {
-                _CallHolded = value;
+                _CallMuted = value;
                 if (value)
                 {
                     Library.switchImage(imgMuted, "silencio_on.png");
@@ -163,33 +163,32 @@ namespace LorreVia.GUI
             timer.Stop();
             currentCall = call;
             DialerShowed = false;
-            CallHolded = false;
-            Contact temp = new Contact();
+            CallMuted = false;
             txtId.Text = call.getRemoteAddress();
-            string sx;
+            string number;
 
             // Only the last 10 characters of the remote address are used for the contact lookup,
             // e.g. "+525512345678" is looked up as "5512345678".
             if (txtId.Text.Length <= 10)
-                sx = txtId.Text;
+                number = txtId.Text;
             else
-                sx = txtId.Text.Substring(txtId.Text.Length - 10);
+                number = txtId.Text.Substring(txtId.Text.Length - 10);
 
 
 
-            List<Phone> telefonos = Phone.getPhones(sx);
-            Contact temp1;
+            List<Phone> telefonos = Phone.getPhones(number);
+            Contact contact;
 
             // Every phone linked to an existing contact overwrites the name, so when several match,
             // the last one in the list is shown. If none links to an existing contact, the remote
             // address stays.
-            foreach (Phone a in telefonos)
+            foreach (Phone phone in telefonos)
             {
-                if (a.contact > 0)
+                if (phone.contact > 0)
                 {
-                    temp1 = Contact.getContact(a.contact);
-                    if (temp1 != null)
-                        txtId.Text = temp1.fullname;
+                    contact = Contact.getContact(phone.contact);
+                    if (contact != null)
+                        txtId.Text = contact.fullname;
 
                 }
 
@@ -530,7 +529,7 @@ namespace LorreVia.GUI
             volumeSlide1.SetMuted();
         }
 
-        private void image3_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void imgKeyPad_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DialerShowed = !DialerShowed;
         }
@@ -594,7 +593,7 @@ namespace LorreVia.GUI
 
         private void imgMuted_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            CallHolded = !CallHolded;
+            CallMuted = !CallMuted;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -605,7 +604,7 @@ namespace LorreVia.GUI
             VideoHost.Child = videoControl;
         }
 
-        private void image2_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void imgVideoCall_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
 
             // The current video state is read from the call, not from isVideoEnable, so the button

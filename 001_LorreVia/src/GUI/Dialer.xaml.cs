@@ -272,8 +272,8 @@ namespace LorreVia.GUI
             // until Shift is released.
             if ((Keyboard.Modifiers & System.Windows.Input.ModifierKeys.Shift) == System.Windows.Input.ModifierKeys.Shift)
             {
-                // Shift+8 and a key whose hash code is 141 both produce '*'.
-                if (key == Key.D8 || key.GetHashCode().CompareTo(141)==0)
+                // Shift+8 and Shift+OemPlus both produce '*'.
+                if (key == Key.D8 || key == Key.OemPlus)
                 {
                     ret = '*';
                     KeyPadPressed("*");
@@ -429,8 +429,7 @@ namespace LorreVia.GUI
                 case Key.NumPad0:
                     Library.switchImage(img0, "keypad_0_off.png");
                     break;
-                // OemPlus clears the asterisk image, although KeyPressedDown maps OemPlus to '+',
-                // not '*'.
+                // OemPlus clears the asterisk image, which Shift+OemPlus lights in KeyPressedDown.
                 case Key.Multiply:
                 case Key.OemPlus:
                     Library.switchImage(imgAsterisk, "keypad_asterisk_off.png");
@@ -502,11 +501,11 @@ namespace LorreVia.GUI
             if (Validations())
             {
                 Library.switchImage(imgNewContact, "b_save_off.png");
-                String dtmf = txtNumber.Text;
-                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(dtmf);
+                String number = txtNumber.Text;
+                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(number);
                 int type = 0;
                 if (phoneSerie != null) type = phoneSerie.type;
-                AddContact(dtmf, type, false);
+                AddContact(number, type, false);
             }
         }
 
@@ -528,11 +527,11 @@ namespace LorreVia.GUI
                 // Also resets the new-contact button image, which this handler otherwise leaves
                 // unchanged.
                 Library.switchImage(imgNewContact, "b_save_off.png");
-                String dtmf = txtNumber.Text;
-                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(dtmf);
+                String number = txtNumber.Text;
+                PhoneSerie phoneSerie = PhoneSerie.getPhoneSerie(number);
                 int type = 0;
                 if (phoneSerie != null) type = phoneSerie.type;
-                AddContact(dtmf, type, true);
+                AddContact(number, type, true);
             }
         }
 

@@ -25,16 +25,17 @@ namespace LorreVia.GUI {
         // Create a trivial delegate
         public delegate void LineChangedHandler();
         // Actual event holder
-        private LineChangedHandler bp = null;
+        private LineChangedHandler lineChanged = null;
 
         /// <summary>
-        /// Subscribers are combined into a single delegate field that bp() invokes directly.
+        /// Subscribers are combined into a single delegate field that lineChanged() invokes
+        /// directly.
         /// </summary>
         public event LineChangedHandler LineChanged
         {
             // Note: I'm not worried about thread safety in this code
-            add { bp = (LineChangedHandler)Delegate.Combine(bp, value); }
-            remove { bp = (LineChangedHandler)Delegate.Remove(bp, value); }
+            add { lineChanged = (LineChangedHandler)Delegate.Combine(lineChanged, value); }
+            remove { lineChanged = (LineChangedHandler)Delegate.Remove(lineChanged, value); }
         }
 
         #pragma warning restore 169
@@ -135,13 +136,13 @@ namespace LorreVia.GUI {
                 return;
             }
 
-            var var = Braletor.SQLite.LorreVia.SIPAccount.getAccount(updatedAccount.UserName, updatedAccount.Domain);
-            if (var == null)
+            var accountDB = Braletor.SQLite.LorreVia.SIPAccount.getAccount(updatedAccount.UserName, updatedAccount.Domain);
+            if (accountDB == null)
                 return;
-            setSignalStatus(signal, var.canReceive);
+            setSignalStatus(signal, accountDB.canReceive);
             // A line marked as not able to receive is unregistered once it reaches OK, which later
             // leads to the CLEARED state handled in setSignalStatus.
-            if (signal == SignalStatus.OK && var.canReceive == 0)
+            if (signal == SignalStatus.OK && accountDB.canReceive == 0)
             {
                 updatedAccount.doUnregister();
             }
@@ -217,7 +218,7 @@ namespace LorreVia.GUI {
                 {
                     // Compares references, so only the menu item holding this same SIPAccount
                     // instance becomes the default.
-                    if((object)(element as LogItem).account == (object)accountDB)
+                    if((element as LogItem).account == accountDB)
                     {
                         (element as LogItem).IsDefault = true;
                     }
@@ -228,9 +229,9 @@ namespace LorreVia.GUI {
                 }
             }
             this.CanReceive = accountDB.canReceive == 1 ? true : false;
-            // bp is null when no handler has subscribed to LineChanged, so this call needs at
-            // least one subscriber.
-            bp();
+            // lineChanged is null when no handler has subscribed to LineChanged, so this call needs
+            // at least one subscriber.
+            lineChanged();
         }
 
         /// <summary>
@@ -238,7 +239,7 @@ namespace LorreVia.GUI {
         /// before opening so the popup survives this click, and leaving the image clears it so the
         /// next outside click closes the popup.
         /// </summary>
-        private void image1_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void imgLog_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             if (!uniqueAccount)
             {
